@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Polyglot;
 using DG.Tweening;
 
 public class L000010 : BaseLogic {

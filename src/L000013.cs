@@ -2,10 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using BansheeGz.BGSpline.Base;
-using BansheeGz.BGSpline.Components;
-using BansheeGz.BGSpline.Curve;
-using BansheeGz.BGSpline.Editor;
 using DG.Tweening;
 using System.Security.Policy;
 

@@ -1,7 +1,4 @@
-using Exploder.Utils;
 using GameLib;
-using Spine;
-using UIWidgets;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -53,7 +53,7 @@ public class RechargeProxy : Proxy
                     AddMoney(getMoney);
                 }
 
-                if (rechargeData.type == (int)RechargeType.FuLi)
+                if (rechargeData.type == (int)RechargeType.GongLue)
                 {
                     content += "所有关卡提示已解锁。";
                     (Facade.RetrieveProxy(ChapterProxy.P_NAME) as ChapterProxy).UnLockAllLevelHints();

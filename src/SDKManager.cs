@@ -442,6 +442,17 @@ public class SDKManager :  BaseManager,IStoreListener
 		}
     }
     /// <summary>
+    /// 分享：type1 向好友求助当前关卡，type2 分享游戏；结果回到OnShareResultHandler
+    /// </summary>
+    public void Share(ShareType type, LevelData levelData)
+    {
+        ShareContent content = new ShareContent();
+        content.SetText(type == ShareType.type1 ? levelData.info : GameConfig.SHARE_URL);
+        content.SetUrl(GameConfig.SHARE_URL);
+        ssdk.ShowPlatformList(null, content, 100, 100);
+    }
+
+    /// <summary>
     /// 分享结果回调
     /// </summary>
     /// <param name="reqID">请求ID，与发送请求时的ID一致</param>

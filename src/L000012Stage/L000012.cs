@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using pvp;
 using DG.Tweening;
 using L000012Stage;
 

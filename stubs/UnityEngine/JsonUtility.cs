@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.JsonUtility: public instance fields (no properties) of a class, nested classes,
+// lists and arrays, through System.Text.Json; fields missing from the text keep their defaults.
+using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        private static readonly JsonSerializerOptions s_options = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { FieldsOnly } },
+        };
+
+        private static void FieldsOnly(JsonTypeInfo info)
+        {
+            if (info.Kind != JsonTypeInfoKind.Object)
+            {
+                return;
+            }
+            for (int i = info.Properties.Count - 1; i >= 0; i--)
+            {
+                if (!(info.Properties[i].AttributeProvider is FieldInfo))
+                {
+                    info.Properties.RemoveAt(i);
+                }
+            }
+        }
+
+        public static string ToJson(object obj)
+        {
+            if (obj == null)
+            {
+                return "";
+            }
+            return JsonSerializer.Serialize(obj, obj.GetType(), s_options);
+        }
+
+        public static T FromJson<T>(string json)
+        {
+            return JsonSerializer.Deserialize<T>(json, s_options);
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Text.Json;
+using Player;
+using PureMVC.Patterns;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Starts the game as the player does, on a save folder of its own, and plays the player's commands.
+    /// </summary>
+    static class Play
+    {
+        public static readonly string[] ToLogin = { "wait 2", "click NextBtn", "wait 1", "click StartGame", "wait 0.1" };
+
+        public static string Start(string dataDir = null)
+        {
+            dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("PLAYER_DATA", dataDir);
+            Session.Load();
+            return dataDir;
+        }
+
+        public static void Do(params string[] commands)
+        {
+            foreach (string command in commands)
+            {
+                Session.Run(command);
+            }
+        }
+
+        public static GameObject Find(string name)
+        {
+            return Session.Find(name);
+        }
+
+        public static string Text(string name)
+        {
+            return Find(name).GetComponent<Text>().text;
+        }
+
+        public static T Proxy<T>(string name) where T : class
+        {
+            return Facade.Instance.RetrieveProxy(name) as T;
+        }
+
+        /// <summary>
+        /// The save as it stands in the PlayerPrefs file.
+        /// </summary>
+        public static GameSaveData Saved(string dataDir)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(dataDir, "PlayerPrefs.json"))))
+            {
+                return JsonUtility.FromJson<GameSaveData>(doc.RootElement.GetProperty("strings").GetProperty("GUEST").GetString());
+            }
+        }
+
+        /// <summary>
+        /// A first run to the login screen with the guide level marked finished, then the map.
+        /// </summary>
+        public static string ToMap()
+        {
+            string dir = Start();
+            Do(ToLogin);
+            Proxy<ChapterProxy>(ChapterProxy.P_NAME).guideLevelVO.isFinish = true;
+            Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
+            Do("click StartGame", "wait 0.1");
+            return dir;
+        }
+
+        /// <summary>
+        /// From login into the guide level until the manhole cover lies in the first backpack slot.
+        /// </summary>
+        public static void PickUpCover()
+        {
+            Do("click StartGame", "wait 3.1", "send NewGuidePanel(Clone) ShowBtn", "click TryBtn", "wait 0.6",
+                "click mj", "wait 0.1", "click RewardWindow(Clone)", "wait 1");
+        }
+    }
+}
