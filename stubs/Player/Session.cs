@@ -198,12 +198,7 @@ namespace Player
             PointerEventData data = new PointerEventData();
             data.pointerEnter = go;
             data.position = ScreenPoint(go);
-            List<IPointerClickHandler> handlers = Handlers<IPointerClickHandler>(go);
-            if (handlers.Count > 0)
-            {
-                data.pointerPress = ((UnityEngine.Component)handlers[0]).gameObject;
-            }
-            Deliver(handlers, h => h.OnPointerClick(data));
+            Deliver(Handlers<IPointerClickHandler>(go), h => h.OnPointerClick(data));
             Engine.Frame();
         }
 

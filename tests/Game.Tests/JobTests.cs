@@ -90,7 +90,7 @@ namespace Game.Tests
             Assert.Null(Play.Find("UIDragItem(Clone)"));
             Assert.Equal("x1", Play.Text("itemSlot1/ItemContainer(Clone)/ItemNumLb"));
 
-            Play.Do("drag itemSlot1/ItemContainer(Clone) L000000(Clone)/Player/zjdj", "wait 3.5");
+            Play.Do(Play.DropCover, "wait 3.5");
             Assert.Null(Play.Find("itemSlot1/ItemContainer(Clone)/ItemNumLb"));
             Assert.Equal("及时拾取窨井盖，挡住了鸡蛋！。", Play.Text("LevelResultWindow(Clone)/ResultLb"));
             Assert.NotNull(Play.Find("LevelResultWindow(Clone)/Reward"));

@@ -33,9 +33,27 @@ namespace Game.Tests
             }
         }
 
-        public static GameObject Find(string name)
+        /// <summary>
+        /// The active object at the path, found as the player finds it but without making the missing
+        /// children of placeholder objects.
+        /// </summary>
+        public static GameObject Find(string path)
         {
-            return Session.Find(name);
+            string[] parts = path.Split('/');
+            GameObject go = Session.Find(parts[0]);
+            for (int i = 1; i < parts.Length && go != null; i++)
+            {
+                GameObject next = null;
+                foreach (Transform child in go.transform)
+                {
+                    if (child.name == parts[i] && child.gameObject.activeInHierarchy)
+                    {
+                        next = child.gameObject;
+                    }
+                }
+                go = next;
+            }
+            return go;
         }
 
         public static string Text(string name)
@@ -73,12 +91,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// From login into the guide level until the manhole cover lies in the first backpack slot.
+        /// In the guide level, from the guide panel until the manhole cover lies in the first backpack slot.
         /// </summary>
-        public static void PickUpCover()
-        {
-            Do("click StartGame", "wait 3.1", "send NewGuidePanel(Clone) ShowBtn", "click TryBtn", "wait 0.6",
-                "click mj", "wait 0.1", "click RewardWindow(Clone)", "wait 1");
-        }
+        public static readonly string[] PickUpCover = { "wait 3.1", "send NewGuidePanel(Clone) ShowBtn", "click TryBtn", "wait 0.6",
+            "click mj", "wait 0.1", "click RewardWindow(Clone)", "wait 1" };
+
+        public const string DropCover = "drag itemSlot1/ItemContainer(Clone) L000000(Clone)/Player/zjdj";
     }
 }

@@ -14,7 +14,5 @@ namespace UnityEngine.EventSystems
         public GameObject pointerEnter { get; internal set; }
 
         public GameObject pointerDrag { get; internal set; }
-
-        internal GameObject pointerPress { get; set; }
     }
 }
