@@ -98,32 +98,13 @@ namespace Player
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/');
-            Queue<Transform> queue = new Queue<Transform>();
-            foreach (GameObject root in Engine.roots)
+            GameObject go = GameObject.Find(parts[0]);
+            for (int i = 1; i < parts.Length && go != null; i++)
             {
-                queue.Enqueue(root.transform);
+                Transform t = go.transform.Find(parts[i]);
+                go = t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject;
             }
-            while (queue.Count > 0)
-            {
-                Transform t = queue.Dequeue();
-                if (!t.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (t.name == parts[0])
-                {
-                    for (int i = 1; i < parts.Length && t != null; i++)
-                    {
-                        t = t.Find(parts[i]);
-                    }
-                    return t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject;
-                }
-                foreach (Transform child in t)
-                {
-                    queue.Enqueue(child);
-                }
-            }
-            return null;
+            return go;
         }
 
         static GameObject Found(string name)
@@ -227,18 +208,22 @@ namespace Player
             Dictionary<Transform, Vector3> before = Positions();
             data.position = ScreenPoint(target);
             Deliver(Handlers<IDragHandler>(go), h => h.OnDrag(data));
-            foreach (KeyValuePair<Transform, Vector3> pair in Positions())
+            Dictionary<Transform, Vector3> after = Positions();
+            foreach (Transform t in after.Keys)
             {
-                Vector3 was;
-                bool moved = !before.TryGetValue(pair.Key, out was) || was != pair.Value;
-                bool parentMoved = pair.Key.parent != null && before.ContainsKey(pair.Key.parent) && before[pair.Key.parent] != Positions()[pair.Key.parent];
-                if (moved && !parentMoved && pair.Key.gameObject != target)
+                if (Moved(t, before, after) && !(t.parent != null && Moved(t.parent, before, after)) && t.gameObject != target)
                 {
-                    Contact(pair.Key.gameObject, target);
+                    Contact(t.gameObject, target);
                 }
             }
             Deliver(Handlers<IEndDragHandler>(go), h => h.OnEndDrag(data));
             Engine.Frame();
+        }
+
+        static bool Moved(Transform t, Dictionary<Transform, Vector3> before, Dictionary<Transform, Vector3> after)
+        {
+            Vector3 was;
+            return after.ContainsKey(t) && (!before.TryGetValue(t, out was) || was != after[t]);
         }
 
         static Dictionary<Transform, Vector3> Positions()
