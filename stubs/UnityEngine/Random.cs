@@ -18,13 +18,7 @@ namespace UnityEngine
         // Both ends may come out.
         public static float Range(float min, float max)
         {
-            return min + (max - min) * value;
-        }
-
-        // 0..1, both included.
-        public static float value
-        {
-            get { return (float)(s_random.Next(0, 16777217) / 16777216.0); }
+            return min + (max - min) * (float)(s_random.Next(0, 16777217) / 16777216.0);
         }
 
         public static void InitState(int seed)
