@@ -14,7 +14,6 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Exception> errors = new List<Exception>();
-        internal static readonly List<string> log = new List<string>();
         internal static int frameCount;
         internal static double time;
         internal static double unscaledTime;
@@ -37,7 +36,6 @@ namespace UnityEngine
 
         internal static void Print(string line)
         {
-            log.Add(line);
             Console.WriteLine(line);
         }
 
@@ -528,7 +526,6 @@ namespace UnityEngine
             later.Clear();
             pendingDestroy.Clear();
             errors.Clear();
-            log.Clear();
             frameCount = 0;
             time = 0;
             unscaledTime = 0;
