@@ -105,6 +105,12 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            return AddComponent(componentType, false);
+        }
+
+        // serialized: the component is one a prefab would hold, so its engine fields are filled first.
+        internal Component AddComponent(Type componentType, bool serialized)
+        {
             if (componentType.IsAbstract)
             {
                 Debug.Log("AddComponent: cannot add the abstract type " + componentType.Name);
@@ -116,6 +122,10 @@ namespace UnityEngine
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             Attach(c);
+            if (serialized)
+            {
+                FillReferences(c);
+            }
             if (!isAsset && activeInHierarchy)
             {
                 Engine.Awaken(c);
@@ -190,9 +200,50 @@ namespace UnityEngine
             {
                 return null;
             }
-            Component c = AddComponent(t);
+            Component c = AddComponent(t, true);
             c.OnPlaceholder();
             return c;
+        }
+
+        // What a prefab serializes for a project script: each public field of an engine type (GameObject or
+        // an engine component) that is still null becomes the placeholder child named after the field,
+        // holding that component.
+        void FillReferences(Component c)
+        {
+            if (c.GetType().Assembly == typeof(GameObject).Assembly)
+            {
+                return;
+            }
+            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
+            {
+                Type t = f.FieldType;
+                bool engine = t.Assembly == typeof(GameObject).Assembly && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t));
+                if (!engine || !ReferenceEquals(f.GetValue(c), null))
+                {
+                    continue;
+                }
+                GameObject child = transform.Find(f.Name).gameObject;
+                if (t == typeof(GameObject))
+                {
+                    f.SetValue(c, child);
+                }
+                else if (typeof(Transform).IsAssignableFrom(t))
+                {
+                    f.SetValue(c, child.transform);
+                }
+                else
+                {
+                    Component found = null;
+                    foreach (Component existing in child.m_components)
+                    {
+                        if (t.IsInstanceOfType(existing) && !existing.destroyed)
+                        {
+                            found = existing;
+                        }
+                    }
+                    f.SetValue(c, found ?? child.MakeOnRequest(t));
+                }
+            }
         }
 
         internal void EnsureRectTransform()

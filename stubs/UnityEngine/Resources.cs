@@ -1,8 +1,10 @@
 // Stand-in for UnityEngine.Resources: there are no assets, so each path gives a blank placeholder, a
 // GameObject prefab named after the path's last part (on which missing children and components are made
-// when asked for, see GameObject) or a blank Sprite, AudioClip or Material.
+// when asked for, see GameObject) or a blank Sprite, AudioClip or Material. A prefab carries the project's
+// MonoBehaviour named like it, with its engine references filled, as the real prefab held it.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -42,6 +44,11 @@ namespace UnityEngine
                     prefab.placeholder = true;
                     prefab.isAsset = true;
                     prefab.tag = "Collision";
+                    Type script = Script(name);
+                    if (script != null)
+                    {
+                        prefab.AddComponent(script, true);
+                    }
                     asset = prefab;
                 }
                 else if (type == typeof(Sprite))
@@ -60,6 +67,81 @@ namespace UnityEngine
             }
             return asset;
         }
+
+        // The project's MonoBehaviour named like the prefab, which the prefab held; not one that the code
+        // adds itself with AddComponent<T>, or as a subclass of the type it casts AddComponent(Type) to.
+        static Type Script(string name)
+        {
+            if (addedByCode == null)
+            {
+                addedByCode = new List<Type>();
+                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (Array.Exists(a.GetReferencedAssemblies(), r => r.Name == typeof(Object).Assembly.GetName().Name))
+                    {
+                        projectAssemblies.Add(a);
+                        foreach (Type t in a.GetTypes())
+                        {
+                            ScanAddComponent(t);
+                        }
+                    }
+                }
+            }
+            foreach (Assembly a in projectAssemblies)
+            {
+                foreach (Type t in a.GetTypes())
+                {
+                    if (t.Name == name && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !addedByCode.Exists(added => added.IsAssignableFrom(t)))
+                    {
+                        return t;
+                    }
+                }
+            }
+            return null;
+        }
+
+        // Reads the calls to AddComponent in the type's method bodies (call/callvirt, then isinst).
+        static void ScanAddComponent(Type type)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            List<MethodBase> bodies = new List<MethodBase>(type.GetMethods(all));
+            bodies.AddRange(type.GetConstructors(all));
+            foreach (MethodBase m in bodies)
+            {
+                byte[] il = m.GetMethodBody() == null ? null : m.GetMethodBody().GetILAsByteArray();
+                for (int i = 0; il != null && i + 5 <= il.Length; i++)
+                {
+                    if (il[i] != 0x28 && il[i] != 0x6F)
+                    {
+                        continue;
+                    }
+                    MethodBase called;
+                    try
+                    {
+                        called = type.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1));
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    if (called.Name != "AddComponent" || called.DeclaringType != typeof(GameObject))
+                    {
+                        continue;
+                    }
+                    if (called.IsGenericMethod)
+                    {
+                        addedByCode.Add(((MethodInfo)called).GetGenericArguments()[0]);
+                    }
+                    else if (i + 10 <= il.Length && il[i + 5] == 0x75)
+                    {
+                        addedByCode.Add(type.Module.ResolveType(BitConverter.ToInt32(il, i + 6)));
+                    }
+                }
+            }
+        }
+
+        static List<Type> addedByCode;
+        static readonly List<Assembly> projectAssemblies = new List<Assembly>();
 
         internal static void Reset()
         {

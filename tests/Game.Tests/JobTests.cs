@@ -147,5 +147,58 @@ namespace Game.Tests
             Assert.Null(Play.Find("Chapter(Clone)"));
             Assert.Empty(Engine.errors);
         }
+    
+
+        [Fact]
+        public void ChapterMap_DianZiWindow_MovesItsFigures_AndCloseBtnClosesIt()
+        {
+            Play.ToMap();
+            Play.Do("click DianZiBtn", "wait 0.6");
+            Assert.Equal(-642f, Play.Find("DianZiWindow(Clone)/Pig").transform.localPosition.x, 1);
+            Assert.Equal(450f, Play.Find("DianZiWindow(Clone)/Player").transform.localPosition.y, 1);
+            Play.Do("click DianZiWindow(Clone)/CloseBtn", "wait 0.4");
+            Assert.Null(Play.Find("DianZiWindow(Clone)"));
+            Assert.Null(Play.Find("Cover(Clone)"));
+            Assert.Empty(Engine.errors);
+        }
+
+        [Fact]
+        public void OfferWindows_OpenWithTheirTexts_AndCloseBtnClosesEach()
+        {
+            string dir = Play.Start();
+            Play.Do(Play.ToLogin);
+            Play.Do("click XinShouBtn", "wait 0.1");
+            Assert.Equal("只需3元立即获得", Play.Text("XinShouWindow(Clone)/DescLb1"));
+            Play.Do("click XinShouWindow(Clone)/CloseBtn", "wait 0.4");
+            Assert.Null(Play.Find("XinShouWindow(Clone)"));
+
+            Play.Proxy<ChapterProxy>(ChapterProxy.P_NAME).guideLevelVO.isFinish = true;
+            Play.Proxy<StorageProxy>(StorageProxy.P_NAME).gameSaveData.lostCount = 7;
+            Play.Do("click StartGame", "wait 0.1", "click HelpBtn", "wait 0.1");
+            Assert.Contains("12元", Play.Text("HelpWindow(Clone)/DescLb1"));
+            Assert.Contains("已失败7次", Play.Text("HelpWindow(Clone)/DescLb1"));
+            Play.Do("click HelpWindow(Clone)/CloseBtn", "wait 0.4", "click GaoShouBtn", "wait 0.1");
+            Assert.Equal("只需18元立即获得", Play.Text("GaoShouWindow(Clone)/DescLb1"));
+            Play.Do("click GaoShouWindow(Clone)/CloseBtn", "wait 0.4", "click JinBiBtn", "wait 0.1");
+            Transform goods = Play.Find("ShopWindow(Clone)/GoodsPanel").transform;
+            Assert.Equal(4, goods.childCount);
+            Assert.Equal("350", goods.GetChild(1).Find("Detail/GiveLb").GetComponent<UnityEngine.UI.Text>().text);
+            Play.Do("click ShopWindow(Clone)/CloseBtn", "wait 0.4");
+            Assert.Null(Play.Find("ShopWindow(Clone)"));
+            Assert.Null(Play.Find("Cover(Clone)"));
+            Assert.Empty(Engine.errors);
+        }
+
+        [Fact]
+        public void AlertWindow_ShowsItsContent_AndSureBtnClosesIt()
+        {
+            Play.ToMap();
+            AlertWindow.Open("内容");
+            Play.Do("wait 0.1");
+            Assert.Equal("内容", Play.Text("AlertWindow(Clone)/ContentLb"));
+            Play.Do("click AlertWindow(Clone)/SureBtn", "wait 0.4");
+            Assert.Null(Play.Find("AlertWindow(Clone)"));
+            Assert.Empty(Engine.errors);
+        }
     }
 }
