@@ -82,7 +82,11 @@ public abstract class BaseLogic : MonoBehaviour
     /// </summary>
     public GameObject CreateTriggerObject(string name, bool isTrigger = true, ItemVO itemVO = null)
     {
-        GameObject go = transform.FindChild(name).gameObject;
+        return CreateTriggerObject(transform.FindChild(name).gameObject, isTrigger, itemVO);
+    }
+
+    public GameObject CreateTriggerObject(GameObject go, bool isTrigger = true, ItemVO itemVO = null)
+    {
         if (isTrigger)
         {
             go.AddComponent<EventTriggerListener>().onTrigger = OnTrigger;
@@ -207,13 +211,32 @@ public abstract class BaseLogic : MonoBehaviour
     IEnumerator DoCameraShake()
     {
         Transform cam = DisplayManager.mainCamera.transform;
-        Vector3 origin = cam.position;
+        if (!m_shaking)
+        {
+            m_cameraOrigin = cam.position;
+            m_shaking = true;
+        }
         for (int i = 0; i < 18; i++)
         {
-            cam.position = origin + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), UnityEngine.Random.Range(-0.1f, 0.1f), 0);
+            cam.position = m_cameraOrigin + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), UnityEngine.Random.Range(-0.1f, 0.1f), 0);
             yield return null;
         }
-        cam.position = origin;
+        cam.position = m_cameraOrigin;
+        m_shaking = false;
+    }
+
+    bool m_shaking;
+    Vector3 m_cameraOrigin;
+
+    /// <summary>
+    /// A short message in the alert window; false shows nothing.
+    /// </summary>
+    protected void ShowDialog(bool value, string content = "")
+    {
+        if (value)
+        {
+            AlertWindow.Open(content);
+        }
     }
 
     /// <summary>
@@ -222,5 +245,10 @@ public abstract class BaseLogic : MonoBehaviour
     public void Dispose()
     {
         StopAllCoroutines();
+        if (m_shaking)
+        {
+            DisplayManager.mainCamera.transform.position = m_cameraOrigin;
+            m_shaking = false;
+        }
     }
 }

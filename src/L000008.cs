@@ -54,7 +54,7 @@ public class L000008 : BaseLogic
     /// <summary>
     /// 内部通过curStage访问私有成员来降低代码编写量
     /// </summary>
-    IStage curStage
+    L000008Stage.IStage curStage
     {
         get
         {

@@ -53,7 +53,7 @@ public class L000009 : BaseLogic
     // Update is called once per frame
     void Update()
     {
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             // Both mouse and touch are read only on release, and only while the level is in
             // progress, so input stops once the level ends.
@@ -81,7 +81,7 @@ public class L000009 : BaseLogic
     void onCollisionPlayer(GameObject gameObject, GameObject collisionObject)
     {
         // The state check keeps a second guard contact from finishing the level again.
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             if (collisionObject == Player.gameObject)
             {
@@ -97,7 +97,7 @@ public class L000009 : BaseLogic
 
     void onCollisionExit(GameObject gameObject, GameObject collisionObject)
     {
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             if (collisionObject == Exit)
             {

@@ -67,7 +67,7 @@ public class L000010 : BaseLogic {
     // Update is called once per frame
     void Update()
     {
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             if (Input.GetMouseButtonUp(0) || Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)
             {
@@ -91,7 +91,7 @@ public class L000010 : BaseLogic {
 
     void OnCollisionPlayer(GameObject gameObject, GameObject collisionObject)
     {
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             if (collisionObject == Player.gameObject)
             {
@@ -107,7 +107,7 @@ public class L000010 : BaseLogic {
 
     void PlayerCollisionSomeThing(GameObject gameObject, GameObject collisionObject)
     {
-        if (levelState == LevelState.progress)
+        if (levelState == LevelState.normal)
         {
             if (collisionObject == JiGuan)
             {

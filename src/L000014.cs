@@ -186,7 +186,7 @@ public class L000014 : BaseLogic
     void onShiFuAnQiEvent(GameObject e, Collider2D other)
     {
         // Hits after the level leaves Play are ignored, so a finished round gets only one result.
-        if(levelState == StateType.Play)
+        if(levelState == LevelState.PLAY)
         {
             if(other.name == m_PlayerAnQi.name)
             {
@@ -210,7 +210,7 @@ public class L000014 : BaseLogic
 
     void onPlayerAnQiEvent(GameObject e, Collider2D other)
     {
-        if(levelState == StateType.Play)
+        if(levelState == LevelState.PLAY)
         {
             if(other.name == m_ShiFuAnQi.name)
             {

@@ -393,7 +393,7 @@ public class L000016: BaseLogic
     private void Update()
     {
         // Gating on START stops repeated LevelFinish calls once the base changes state.
-        if(levelState == LOGIC_STATE.START)
+        if(levelState == LevelState.START)
         {
             float _t = Time.deltaTime;
             m_shifuTime += _t * m_shifuTimeSpeed;

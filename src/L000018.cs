@@ -338,7 +338,7 @@ public class L000018 : BaseLogic
     {
         // The clock and brawler speed change only while playing, so both stop once LevelFinish
         // changes the state.
-        if(levelState==LEVEL_STATE.PLAYING)
+        if(levelState==LevelState.Playing)
         { 
             var _deltaTime = Time.deltaTime;
             // The fight clock runs at m_TimeSpeed times real time; it starts at 0.5, so with no

@@ -69,7 +69,7 @@ public class ToolTip : MonoBehaviour
         ShowToolTip(tipsid, tpType, content, pos, delayShowTime, stayTime);
     }
 
-    public void ShowToolTip(string tipsid, UITPTYPE tpType, string content, Vector3 setPos, float delayShowTime, float stayTime, GameObject targetGo = null, BoxCollider2D targetBoxCollider = null)
+    public void ShowToolTip(string tipsid, UITPTYPE tpType, string content, Vector3 setPos, float delayShowTime = 0, float stayTime = 0, GameObject targetGo = null, BoxCollider2D targetBoxCollider = null)
     {
         // A repeated id keeps the existing unit and its text and only starts another show and hide
         // timer.
@@ -89,7 +89,7 @@ public class ToolTip : MonoBehaviour
         }
     }
 
-    public void DisposeToolTip(string tipsid, float delayShowTime, float stayTime)
+    public void DisposeToolTip(string tipsid, float delayShowTime = 0, float stayTime = 0)
     {
         // Only the latest coroutine is kept in toolTipCoroutine; earlier timers keep running and
         // may remove the unit early.

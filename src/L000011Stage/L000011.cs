@@ -428,7 +428,7 @@ namespace L000011Stage
                         // countdown from also ending it.
                         if (totalCoin==0)
                         {
-                            levelLogic.levelState = LevelState.progress;
+                            levelLogic.levelState = BaseLogic.LevelState.progress;
                             levelLogic.StartCoroutine(DoLoseAllCoin());
                         }
 

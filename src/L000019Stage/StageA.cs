@@ -8,7 +8,7 @@ namespace L000019Stage
     /// One floor of the level, the ground floor of the inn. It maps taps and item drops on its own
     /// objects to calls on the shared L000019 controller, which holds all progress state.
     /// </summary>
-    public class StageA : L000019Stage.IStage
+    public class StageA : IStage
     {
         public L000019 l000019;
 

@@ -7,7 +7,7 @@ namespace L000019Stage
     /// <summary>
     /// The upstairs room. Only the ZhangGui character reacts to taps and drops here.
     /// </summary>
-    public class StageB : L000019Stage.IStage
+    public class StageB : IStage
     {
         public L000019 l000019;
 
