@@ -101,10 +101,24 @@ namespace Player
             GameObject go = GameObject.Find(parts[0]);
             for (int i = 1; i < parts.Length && go != null; i++)
             {
-                Transform t = go.transform.Find(parts[i]);
+                int mark = parts[i].LastIndexOf('#');
+                Transform t = mark < 0 ? go.transform.Find(parts[i]) : Nth(go.transform, parts[i].Substring(0, mark), int.Parse(parts[i].Substring(mark + 1)));
                 go = t == null || !t.gameObject.activeInHierarchy ? null : t.gameObject;
             }
             return go;
+        }
+
+        // "Name#N": the Nth child of that name, from 1.
+        static Transform Nth(Transform parent, string name, int n)
+        {
+            foreach (Transform child in parent)
+            {
+                if (child.name == name && --n == 0)
+                {
+                    return child;
+                }
+            }
+            return null;
         }
 
         static GameObject Found(string name)

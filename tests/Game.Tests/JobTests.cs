@@ -182,7 +182,7 @@ namespace Game.Tests
             Play.Do("click GaoShouWindow(Clone)/CloseBtn", "wait 0.4", "click JinBiBtn", "wait 0.1");
             Transform goods = Play.Find("ShopWindow(Clone)/GoodsPanel").transform;
             Assert.Equal(4, goods.childCount);
-            Assert.Equal("350", goods.GetChild(1).Find("Detail/GiveLb").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("350", Play.Text("GoodsPanel/Goods(Clone)#2/Detail/GiveLb"));
             Play.Do("click ShopWindow(Clone)/CloseBtn", "wait 0.4");
             Assert.Null(Play.Find("ShopWindow(Clone)"));
             Assert.Null(Play.Find("Cover(Clone)"));

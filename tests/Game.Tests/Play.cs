@@ -34,8 +34,8 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The active object at the path, found as the player finds it but without making the missing
-        /// children of placeholder objects.
+        /// The active object at the path ("Name#N" the Nth active child of that name), found as the player
+        /// finds it but without making the missing children of placeholder objects.
         /// </summary>
         public static GameObject Find(string path)
         {
@@ -44,9 +44,11 @@ namespace Game.Tests
             for (int i = 1; i < parts.Length && go != null; i++)
             {
                 GameObject next = null;
+                string[] nth = parts[i].Split('#');
+                int n = nth.Length > 1 ? int.Parse(nth[1]) : 1;
                 foreach (Transform child in go.transform)
                 {
-                    if (child.name == parts[i] && child.gameObject.activeInHierarchy)
+                    if (child.name == nth[0] && child.gameObject.activeInHierarchy && next == null && --n == 0)
                     {
                         next = child.gameObject;
                     }
@@ -88,6 +90,33 @@ namespace Game.Tests
             Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
             Do("click StartGame", "wait 0.1");
             return dir;
+        }
+
+        /// <summary>
+        /// A first run to the map with every level before this one finished, then into the level (1 to 24) as a
+        /// player enters it: its tile, then LevelInfoWindow's StartBtn.
+        /// </summary>
+        public static string EnterLevel(int index)
+        {
+            string dir = Start();
+            Do(ToLogin);
+            ChapterProxy chapter = Proxy<ChapterProxy>(ChapterProxy.P_NAME);
+            chapter.guideLevelVO.isFinish = true;
+            for (int i = 1; i < index; i++)
+            {
+                chapter.levelVODic["L" + i.ToString("000000")].isFinish = true;
+            }
+            Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
+            Do("click StartGame", "wait 0.1", "click " + Tile(index), "wait 0.1", "click StartBtn", "wait 0.1");
+            return dir;
+        }
+
+        /// <summary>
+        /// The map tile of level 1 to 24: six a page.
+        /// </summary>
+        public static string Tile(int index)
+        {
+            return "Page_" + ((index - 1) / 6 + 1) + "/ChapterLevel(Clone)#" + ((index - 1) % 6 + 1);
         }
 
         /// <summary>
