@@ -18,6 +18,16 @@ public class LevelViewMediator : Mediator
 
     private MainUI m_mainUI;
 
+    // The windows this screen opened; those still open go with the level.
+    private LevelHintWindow m_hintWindow;
+    private SettingWindow m_settingWindow;
+    private ShopWindow m_shopWindow;
+    private ShenMiWindow m_shenMiWindow;
+    private GaoShouWindow m_gaoShouWindow;
+    private HelpWindow m_helpWindow;
+    private BuyADWindow m_buyADWindow;
+    private BuChongWindow m_buChongWindow;
+
     /// <summary>
     /// The level object is in world space with no parent; MainUI goes under the canvas.
     /// </summary>
@@ -33,6 +43,146 @@ public class LevelViewMediator : Mediator
         view.onLevelStateChangeEvent += OnLevelStateChangeEvent;
         view.onLevelResultEvent += OnLevelResultEvent;
         view.onResultWindowEvent += OnResultWindowEvent;
+        m_mainUI.onBtnClickEvent += OnMainUIBtnClick;
+        m_mainUI.UpdateMoneyView(rechargeProxy.money);
+        ShowBuyBtns();
+    }
+
+    RechargeProxy rechargeProxy
+    {
+        get { return Facade.RetrieveProxy(RechargeProxy.P_NAME) as RechargeProxy; }
+    }
+
+    /// <summary>
+    /// The offers MainUI shows while they can still be bought; remove-ads also shows the banner.
+    /// </summary>
+    void ShowBuyBtns()
+    {
+        foreach (RechargeType type in new RechargeType[] { RechargeType.GaoShou, RechargeType.GongLue, RechargeType.Jump })
+        {
+            m_mainUI.ShowBuyBtn(RechargeConfig.instance.GetRechargeByType(type)[0], rechargeProxy.CanDoRecharge(type));
+        }
+    }
+
+    void OnMainUIBtnClick(string btnName)
+    {
+        switch (btnName)
+        {
+            case "TiShiBtn":
+                m_hintWindow = BaseWindow.Open<LevelHintWindow>(LevelHintWindow.PB_PATH);
+                m_hintWindow.levelVO = (Facade.RetrieveProxy(LevelProxy.PROXY_NAME) as LevelProxy).curLevelVO;
+                m_hintWindow.onBtnClickEvent += OnHintBtnClick;
+                break;
+            case "TiaoGuoBtn":
+                if (rechargeProxy.CostMoney(GameConfig.jumpLevelCost))
+                {
+                    SendNotification(LevelCommand.EXIT_LEVEL_VIEW_N, "jump");
+                }
+                else
+                {
+                    OpenBuChongWindow();
+                }
+                break;
+            case "JinBiBtn":
+                m_shopWindow = BaseWindow.Open<ShopWindow>(ShopWindow.PB_PATH);
+                m_shopWindow.onBuyClickEvent += OnBuyClick;
+                m_shopWindow.onADClickEvent += OpenADWindow;
+                break;
+            case "GaoShouBtn":
+                m_gaoShouWindow = BaseWindow.Open<GaoShouWindow>(GaoShouWindow.PB_PATH);
+                m_gaoShouWindow.onBuyClickEvent += OnBuyClick;
+                break;
+            case "HelpBtn":
+                OpenHelpWindow();
+                break;
+            case "BuyADBtn":
+                m_buyADWindow = BaseWindow.Open<BuyADWindow>(BuyADWindow.PB_PATH);
+                m_buyADWindow.onBuyClickEvent += OnBuyClick;
+                break;
+            case "ShenMiBtn":
+                OpenADWindow();
+                break;
+            case "SettingBtn":
+                m_settingWindow = BaseWindow.Open<SettingWindow>(SettingWindow.PB_PATH);
+                m_settingWindow.onBtnClickEvent += OnSettingBtnClick;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// MoneyBtn unlocks the hint of the tab for its coins, or offers coins when they are too few.
+    /// </summary>
+    void OnHintBtnClick(string btnName, int index)
+    {
+        if (btnName == "MoneyBtn")
+        {
+            if (rechargeProxy.CostMoney(GameConfig.hintCostArr[index]))
+            {
+                LevelProxy levelProxy = Facade.RetrieveProxy(LevelProxy.PROXY_NAME) as LevelProxy;
+                levelProxy.UnLockHint(index);
+                m_hintWindow.UpdateView(levelProxy.curLevelVO);
+            }
+            else
+            {
+                OpenBuChongWindow();
+            }
+        }
+        else if (btnName == "HelpBtn")
+        {
+            OpenHelpWindow();
+        }
+    }
+
+    void OnSettingBtnClick(string btnName)
+    {
+        if (btnName == "BackBtn")
+        {
+            SendNotification(LevelCommand.EXIT_LEVEL_VIEW_N, "return");
+        }
+        else if (btnName == "MusicBtn")
+        {
+            (Facade.RetrieveProxy(StorageProxy.P_NAME) as StorageProxy).SetVolume(SoundManager.instance.musicVolume);
+        }
+    }
+
+    void OpenBuChongWindow()
+    {
+        m_buChongWindow = BaseWindow.Open<BuChongWindow>(BuChongWindow.PB_PATH);
+        m_buChongWindow.onBuyClickEvent += OnBuyClick;
+    }
+
+    void OpenHelpWindow()
+    {
+        m_helpWindow = BaseWindow.Open<HelpWindow>(HelpWindow.PB_PATH);
+        m_helpWindow.onBuyClickEvent += OnBuyClick;
+    }
+
+    /// <summary>
+    /// Free coins by video, as on the chapter map: only while ShenMiBtn's state is "normal".
+    /// </summary>
+    void OpenADWindow()
+    {
+        string state = m_mainUI.ShenMiBtn.GetComponent<ShenMiButton>().state;
+        if (state == "no_fill")
+        {
+            AlertWindow.Open("小视频正在准备，供应商延迟，请稍后重试", null, null);
+        }
+        else if (state == "normal")
+        {
+            m_shenMiWindow = BaseWindow.Open<ShenMiWindow>(ShenMiWindow.PB_PATH);
+            m_shenMiWindow.type = "Video";
+            m_shenMiWindow.playType = "mfjb";
+            m_shenMiWindow.onAdSuccessShownEvent += rechargeProxy.GetADReward;
+            m_shenMiWindow.onCloseBtnClickEvent += () =>
+            {
+                m_mainUI.SDKManager_instance_onCountdownEvent(SDKManager.instance.countdown);
+            };
+        }
+    }
+
+    void OnBuyClick(RechargeData rechargeData)
+    {
+        SendNotification("RECHARGE_START_N", rechargeData);
     }
 
     /// <summary>
@@ -85,6 +235,8 @@ public class LevelViewMediator : Mediator
         List<string> notifications = new List<string>();
         notifications.Add(BackpackViewMediator.ON_ITEM_DRAG_ENDED);
         notifications.Add(BackpackViewMediator.ON_ITEM_REWARD_N);
+        notifications.Add(RechargeProxy.MONEY_UPDATE_N);
+        notifications.Add(RechargeProxy.ON_RECHARGE_RESULT_N);
         return notifications;
     }
 
@@ -113,16 +265,42 @@ public class LevelViewMediator : Mediator
         {
             view.baseLogic.OnItemReward(body as ItemVO);
         }
+        else if (name == RechargeProxy.MONEY_UPDATE_N)
+        {
+            m_mainUI.UpdateMoneyView((int)body);
+        }
+        else if (name == RechargeProxy.ON_RECHARGE_RESULT_N && (string)(body as object[])[1] == "success")
+        {
+            // A failed purchase leaves the offer open for another try.
+            Close(m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow);
+            ShowBuyBtns();
+            if (m_hintWindow != null)
+            {
+                m_hintWindow.UpdateView((Facade.RetrieveProxy(LevelProxy.PROXY_NAME) as LevelProxy).curLevelVO);
+            }
+        }
+    }
+
+    static void Close(params BaseWindow[] windows)
+    {
+        foreach (BaseWindow window in windows)
+        {
+            if (window != null)
+            {
+                window.Dispose();
+            }
+        }
     }
 
     /// <summary>
-    /// The backpack is already closed by LevelCommand; the level, its result window, MainUI and the
-    /// level's tooltips go.
+    /// The backpack is already closed by LevelCommand; the level, its result window, MainUI, the
+    /// windows this screen opened and the level's tooltips go.
     /// </summary>
     public override void OnRemove()
     {
         view.Dispose();
         Object.Destroy(m_mainUI.gameObject);
+        Close(m_hintWindow, m_settingWindow, m_shopWindow, m_shenMiWindow, m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow);
         ToolTip.Instance.RemoveAllTipsByLevel();
     }
 
