@@ -11,7 +11,7 @@ namespace Game.Tests
         const string Result = "LevelResultWindow(Clone)/ResultLb";
 
         [Fact]
-        public void L000001_ShuZhiLoses_RetryStartsAfresh_LeftDoorWins()
+        public void L000001_LoseWindowRetriesAfreshAndReturns_LeftDoorWins()
         {
             string dir = Play.EnterLevel(1);
             GameObject level = Play.Find("L000001(Clone)");
@@ -28,7 +28,12 @@ namespace Game.Tests
             Assert.NotNull(Play.Find("L000001(Clone)/Book"));
             Assert.Null(Play.Find("itemSlot1/ItemContainer(Clone)/ItemNumLb"));
 
-            Play.Do("click DoorLeft", "wait 1.8");
+            Play.Do("click Zuo", "wait 2.1", "click ReturnBtn", "wait 0.1");
+            Assert.NotNull(Play.Find("Chapter(Clone)"));
+            Assert.Null(Play.Find("L000001(Clone)"));
+            Assert.Equal(2, Play.Saved(dir).lostCount);
+
+            Play.Do("click " + Play.Tile(1), "wait 0.1", "click StartBtn", "wait 0.1", "click DoorLeft", "wait 1.8");
             Assert.Equal("张有忌利用意念推开了石门，一阵凉风袭来，带走了他身上的热气，顿时感觉胯下一阵凉爽。", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[1].isFinish);
             Play.Do("click NextBtn", "wait 0.1");
@@ -37,17 +42,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void L000002_WallLoses_ReturnGoesToTheMap_MatWins()
+        public void L000002_WallLoses_MatWins()
         {
             string dir = Play.EnterLevel(2);
             Play.Do("click Wall", "wait 2.1");
             Assert.Equal("当张有忌看到身怀绝技的高人前辈都困于死地，心里一阵哀鸣，吐血而亡。", Play.Text(Result));
-            Play.Do("click ReturnBtn", "wait 0.1");
-            Assert.NotNull(Play.Find("Chapter(Clone)"));
-            Assert.Null(Play.Find("L000002(Clone)"));
-            Assert.Equal(1, Play.Saved(dir).lostCount);
-
-            Play.Do("click " + Play.Tile(2), "wait 0.1", "click StartBtn", "wait 0.1", "click Mat", "wait 2.1");
+            Play.Do("click RetryBtn", "wait 0.1", "click Mat", "wait 2.1");
             Assert.Equal("张有忌找到了出口，居然在他拉屎的地方，这20年下面会不会……", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[2].isFinish);
             Assert.Empty(Engine.errors);
