@@ -217,6 +217,11 @@ namespace UnityEngine
             foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
             {
                 Type t = f.FieldType;
+                // A sprite list, as ToolTipUnit's arrows (one a corner), holds four blank sprites.
+                if (t == typeof(Sprite[]) && f.GetValue(c) == null)
+                {
+                    f.SetValue(c, new Sprite[] { new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name) });
+                }
                 bool engine = t.Assembly == typeof(GameObject).Assembly && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t));
                 if (!engine || !ReferenceEquals(f.GetValue(c), null))
                 {
