@@ -217,6 +217,11 @@ namespace UnityEngine
             foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
             {
                 Type t = f.FieldType;
+                if (t == typeof(Sprite[]) && f.GetValue(c) == null)
+                {
+                    // A sprite list (ToolTipUnit's arrows, one a corner): four blank sprites.
+                    f.SetValue(c, new Sprite[] { new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name) });
+                }
                 bool engine = t.Assembly == typeof(GameObject).Assembly && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t));
                 if (!engine || !ReferenceEquals(f.GetValue(c), null))
                 {

@@ -35,6 +35,11 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // On a placeholder object the children up to the index asked for are made, as the prefab held them.
+            while (gameObject.placeholder && m_children.Count <= index)
+            {
+                MakeChild(m_children.Count.ToString());
+            }
             return m_children[index];
         }
 
