@@ -120,6 +120,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Results_HelpBtnOnALossShares_PaidUpToTheDailyCount_ReturnGoesToTheMap()
+        {
+            string dir = Play.EnterLevel(1);
+            Play.Do("click ShuZhi", "wait 1.6", "click BtnPanel/HelpBtn", "wait 0.1");
+            Assert.Equal("40", Play.Text("JinBiBtn/MoneyLb"));
+
+            GameSaveData save = Play.Proxy<StorageProxy>(StorageProxy.P_NAME).gameSaveData;
+            save.dayShareCount = GameConfig.shareMaxCount;
+            Play.Do("click BtnPanel/HelpBtn", "wait 0.1");
+            Assert.Equal(40, Coins.money);
+            Play.Do("click ReturnBtn", "wait 0.1");
+            Assert.NotNull(Play.Find("Chapter(Clone)"));
+            Assert.Equal(40, Play.Saved(dir).money);
+            Assert.Empty(Engine.errors);
+        }
+
+        [Fact]
         public void Leaving_TakesDownTheLevelAndWhatItOpened_AndEnteringAgainStartsClean()
         {
             Play.EnterLevel(7);
