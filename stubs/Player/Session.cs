@@ -221,6 +221,7 @@ namespace Player
 
             Dictionary<Transform, Vector3> before = Positions();
             data.position = ScreenPoint(target);
+            Input.SetMouse(data.position, false, false, false);
             Deliver(Handlers<IDragHandler>(go), h => h.OnDrag(data));
             Dictionary<Transform, Vector3> after = Positions();
             foreach (Transform t in after.Keys)
