@@ -91,8 +91,8 @@ namespace Game.Tests
 
         /// <summary>
         /// Play.EnterLevel on a fixed random seed, with what the prefabs held that their scripts reach only by
-        /// index or by walking a parent's children, which a placeholder cannot make on request: the four
-        /// arrow sprites of ToolTipUnit, and the level prefab's children at the given paths.
+        /// walking a parent's children, which a placeholder cannot make on request: the level prefab's children
+        /// at the given paths.
         /// </summary>
         static string Enter(int index, int seed, params string[] children)
         {
@@ -106,9 +106,6 @@ namespace Game.Tests
                 chapter.levelVODic["L" + i.ToString("000000")].isFinish = true;
             }
             Play.Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
-            ToolTipUnit unit = Resources.Load<GameObject>("UI/Level/ToolTipUnit").GetComponent<ToolTipUnit>();
-            Sprite arrow = Resources.Load<Sprite>("UI/Level/ToolTip/arrow");
-            unit.TalkArrow = unit.ThinkArrow = new Sprite[] { arrow, arrow, arrow, arrow };
             string id = "L" + index.ToString("000000");
             foreach (string child in children)
             {
