@@ -46,6 +46,9 @@ namespace Heyzap
         private static bool fetched;
         private static AdDisplayListener listener;
 
+        // Set by a test: the network has no rewarded ad to give, however often it is fetched.
+        internal static bool noFill;
+
         public static void Fetch()
         {
             fetched = true;
@@ -53,7 +56,7 @@ namespace Heyzap
 
         public static bool IsAvailable()
         {
-            return fetched;
+            return fetched && !noFill;
         }
 
         public static void SetDisplayListener(AdDisplayListener displayListener)
@@ -81,6 +84,7 @@ namespace Heyzap
         internal static void Reset()
         {
             fetched = false;
+            noFill = false;
             listener = null;
         }
     }
@@ -137,6 +141,9 @@ namespace Heyzap
 
         private static AdDisplayListener listener;
 
+        // Whether a banner is on the screen: it shows once loaded, on the next frame, until Hide.
+        internal static bool shown;
+
         public static void SetDisplayListener(AdDisplayListener displayListener)
         {
             listener = displayListener;
@@ -146,6 +153,7 @@ namespace Heyzap
         {
             Engine.Later(1, delegate ()
             {
+                shown = true;
                 if (listener != null)
                 {
                     listener("loaded", options.Tag);
@@ -155,10 +163,12 @@ namespace Heyzap
 
         public static void Hide()
         {
+            shown = false;
         }
 
         internal static void Reset()
         {
+            shown = false;
             listener = null;
         }
     }
