@@ -222,7 +222,7 @@ namespace Game.Tests
         {
             lock (output)
             {
-                return output.ToString().Contains(text ?? "\0");
+                return text != null && output.ToString().Contains(text);
             }
         }
 
@@ -242,7 +242,7 @@ namespace Game.Tests
                 server.Kill();
             }
             string[] shows = output.Split("MainCamera");
-            Assert.Single(shows[1].Split("AlertWindow(Clone)").Skip(1));
+            Assert.Equal(2, shows[1].Split("AlertWindow(Clone)").Length);
             Assert.Contains("检测到有新版本", shows[1]);
             Assert.Contains("OpenURL http://server.example:8000/download/v0.3.5.0", output);
             Assert.Contains("Chapter(Clone)", shows[2]);
