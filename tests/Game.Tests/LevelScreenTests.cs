@@ -84,17 +84,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PurchaseResult_OnlySuccessClosesTheOffer_AndHidesItsButton()
+        public void PurchaseResult_OnlySuccessClosesTheOffer_AndHidesItsButtonAndTheBanner()
         {
             Play.EnterLevel(1);
             Play.Do("click BuyADBtn", "wait 0.4", "click BuyADWindow(Clone)/BuyBtn", "wait 0.1", "click CashierWindow(Clone)/BuyBtn", "wait 0.5");
             Assert.NotNull(Play.Find("BuyADWindow(Clone)"));
             Assert.NotNull(Play.Find("BuyADBtn"));
+            Assert.True(Heyzap.HZBannerAd.shown);
 
             AndroidJavaObject.payAnswer = "success";
             Play.Do("click BuyADWindow(Clone)/BuyBtn", "wait 0.1", "click CashierWindow(Clone)/BuyBtn", "wait 0.5");
             Assert.Null(Play.Find("BuyADWindow(Clone)"));
             Assert.Null(Play.Find("BuyADBtn"));
+            Assert.False(Heyzap.HZBannerAd.shown);
             Assert.NotNull(Play.Find("TopBar/RightPanel/GaoShouBtn"));
             Assert.Empty(Engine.errors);
         }

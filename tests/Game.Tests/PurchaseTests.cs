@@ -163,7 +163,6 @@ namespace Game.Tests
             Play.Start();
             Play.Do(Play.ToLogin);
             Play.Do("click StartGame");
-            SDKManager.instance.ShowBannerView();
             SDKManager.instance.ShowInterstitialAd();
             Play.Do("wait 0.1");
             Assert.True(HZBannerAd.shown);
@@ -231,7 +230,7 @@ namespace Game.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             int port = FreePort();
-            string[] firstRun = new[] { "click NextBtn", "wait 1", "click StartGame", "wait 0.1", "show", "click AlertWindow(Clone)/SureBtn",
+            string[] firstRun = new[] { "wait 2", "click NextBtn", "wait 1", "click StartGame", "wait 0.1", "show", "click AlertWindow(Clone)/SureBtn",
                 "click AlertWindow(Clone)/CloseBtn", "wait 0.4", "click StartGame" }.Concat(Play.PickUpCover)
                 .Concat(new[] { Play.DropCover, "wait 3.5", "click NextBtn", "wait 0.1", "show" }).ToArray();
             string output;
