@@ -169,9 +169,8 @@ public class L000017 : BaseLogic
     IEnumerator DoStageAHeShaoQiPao()
     {
         // Loops only while the stage name is "StageA". Each pass that finds the bubble hidden
-        // shows it, waits 4 s, then hides it. If the bubble is already active when the loop
-        // checks, it never yields, so the loop spins within one frame until something else hides
-        // it.
+        // shows it, waits 4 s, then hides it. A bubble already active when the loop checks is
+        // checked again on the next frame.
         while (m_curStageName == "StageA")
         {
             if (!m_StageA.QiPao.activeInHierarchy)
@@ -183,6 +182,7 @@ public class L000017 : BaseLogic
                     m_StageA.QiPao.SetActive(false);
                 }
             } 
+            yield return null;
         }
     }
 

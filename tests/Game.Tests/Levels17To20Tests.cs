@@ -1,0 +1,35 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Levels L000017 to L000020 entered from the chapter map: a lose path, then the win path, each ending in
+    /// its result window.
+    /// </summary>
+    public class Levels17To20Tests
+    {
+        const string Result = "LevelResultWindow(Clone)/ResultLb";
+
+        [Fact]
+        public void L000017_AWrongMonkAccusedLoses_TheThiefsFakeBookTradedForTheRealOneWins()
+        {
+            string dir = Play.EnterLevel(17);
+            string[] toStageB = { "click StageA/jingpian", "click RewardWindow(Clone)", "wait 1",
+                "drag itemSlot1/ItemContainer(Clone) StageA/xieyin", "wait 1.1", "click StageA/Arrow", "wait 0.3" };
+            Play.Do(toStageB);
+            Play.Do("click StageB/huaidan", "click StageB/xt/whqd", "wait 1.8");
+            Assert.Equal("出家人不打诳语，施主的眼力真不行啊，我是一个好人啊，我的脸上写满了正义与真诚！", Play.Text(Result));
+            Assert.False(Play.Saved(dir).levelList[17].isFinish);
+
+            Play.Do("click RetryBtn", "wait 0.1");
+            Play.Do(toStageB);
+            Play.Do("click StageB/daheshang", "click StageB/xt/whqd", "wait 0.2", "click RewardWindow(Clone)", "wait 3.6",
+                "drag itemSlot2/ItemContainer(Clone) StageB/daheshang", "click RewardWindow(Clone)", "wait 1",
+                "click StageB/Arrow", "wait 0.3", "drag itemSlot2/ItemContainer(Clone) StageC/zhanglao", "wait 1.6");
+            Assert.Equal("真是万分感谢，老衲对少侠的敬仰之情犹如那黄河水，滔滔不绝，连绵不断，你真是我们寺的大恩人！", Play.Text(Result));
+            Assert.True(Play.Saved(dir).levelList[17].isFinish);
+            Assert.Empty(Engine.errors);
+        }
+    }
+}
