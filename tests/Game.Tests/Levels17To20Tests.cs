@@ -31,5 +31,20 @@ namespace Game.Tests
             Assert.True(Play.Saved(dir).levelList[17].isFinish);
             Assert.Empty(Engine.errors);
         }
+
+        [Fact]
+        public void L000018_ThreeBrawlersTauntedLoses_TheWalletGivenToTheWaiterWins()
+        {
+            string dir = Play.EnterLevel(18);
+            Play.Do("click ZhengChao/jiroushazi", "click ZhengChao/dashetou", "click ZhengChao/zihainan", "wait 6");
+            Assert.Equal("在一旁围观的吃瓜群众：张有忌，莫名奇妙的陷入了这场乱斗之中，身中数拳，口吐鲜血。", Play.Text(Result));
+            Assert.False(Play.Saved(dir).levelList[18].isFinish);
+
+            Play.Do("click RetryBtn", "wait 0.1", "click L000018(Clone)/Player", "click RewardWindow(Clone)", "wait 1",
+                "drag itemSlot1/ItemContainer(Clone) L000018(Clone)/XiaoEr", "wait 4.1");
+            Assert.Equal("没有吃吃喝喝解决不了的事，如果有，就再来一顿。", Play.Text(Result));
+            Assert.True(Play.Saved(dir).levelList[18].isFinish);
+            Assert.Empty(Engine.errors);
+        }
     }
 }
