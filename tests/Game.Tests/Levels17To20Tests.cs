@@ -46,5 +46,48 @@ namespace Game.Tests
             Assert.True(Play.Saved(dir).levelList[18].isFinish);
             Assert.Empty(Engine.errors);
         }
+
+        [Fact]
+        public void L000019_WineForTheGirlLoses_ThreeWinesForTheYoungManAndHisDartForTheOldManWins()
+        {
+            string dir = Play.EnterLevel(19);
+            Play.Do(Work(1));
+            Play.Do("click StageA/xiaoer", "click StageA/Menu/GouMai", "drag itemSlot1/ItemContainer(Clone) StageA/xiaoer",
+                "drag itemSlot1/ItemContainer(Clone) StageA/xiaoer", "click RewardWindow(Clone)", "wait 1",
+                "drag itemSlot1/ItemContainer(Clone) StageA/nvhai", "wait 7.1");
+            Assert.Equal("小女子我不胜酒力，并且心中已有心爱之人，这位大侠你还是找别人吧。", Play.Text(Result));
+            Assert.False(Play.Saved(dir).levelList[19].isFinish);
+
+            Play.Do("click RetryBtn", "wait 0.1");
+            Play.Do(Work(1));
+            Play.Do(Work(2));
+            Play.Do(Work(2));
+            Play.Do("click StageA/xiaoer", "click StageA/Menu/GouMai");
+            for (int i = 0; i < 3; i++)
+            {
+                Play.Do("drag itemSlot1/ItemContainer(Clone) StageA/xiaoer", "drag itemSlot1/ItemContainer(Clone) StageA/xiaoer",
+                    "click RewardWindow(Clone)", "wait 1");
+            }
+            for (int i = 0; i < 3; i++)
+            {
+                Play.Do("drag itemSlot2/ItemContainer(Clone) StageA/QingNian");
+            }
+            Play.Do("wait 4.1", "click StageA/QingNian", "click RewardWindow(Clone)", "wait 1",
+                "drag itemSlot1/ItemContainer(Clone) StageA/LaoRen", "wait 9");
+            Assert.Equal("青年与老人走了，从此和女孩过起了没羞没臊的生活！", Play.Text(Result));
+            Assert.True(Play.Saved(dir).levelList[19].isFinish);
+            Assert.Empty(Engine.errors);
+        }
+
+        /// <summary>
+        /// One job at the inn: the waiter's menu, the order fetched upstairs, the dish taken from the waiter and
+        /// handed to the manager from the given slot; two coins come back.
+        /// </summary>
+        static string[] Work(int slot)
+        {
+            return new string[] { "click StageA/xiaoer", "click StageA/Menu/DaGong", "wait 3.9", "click StageB/ZhangGui", "wait 5.1",
+                "click StageA/xiaoer", "click RewardWindow(Clone)", "wait 4.8",
+                "drag itemSlot" + slot + "/ItemContainer(Clone) StageB/ZhangGui", "wait 0.6", "click RewardWindow(Clone)", "wait 4.8" };
+        }
     }
 }
