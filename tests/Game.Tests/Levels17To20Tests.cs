@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -76,6 +77,33 @@ namespace Game.Tests
                 "drag itemSlot1/ItemContainer(Clone) StageA/LaoRen", "wait 9");
             Assert.Equal("青年与老人走了，从此和女孩过起了没羞没臊的生活！", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[19].isFinish);
+            Assert.Empty(Engine.errors);
+        }
+
+        [Fact]
+        public void L000020_TheBystandersStoneLoses_TheDuelFoughtWithTheChopWins()
+        {
+            string dir = Play.EnterLevel(20);
+            Play.Do("click L000020(Clone)/lurenxiaohuo", "wait 0.5", "touch Stone_1 L000020(Clone)/Player", "wait 1.6");
+            Assert.Equal("你看我，让你看我，你再看我，我就拿更大的石头砸你，哼哼知道吃瓜群众的厉害了吧。", Play.Text(Result));
+            Assert.False(Play.Saved(dir).levelList[20].isFinish);
+
+            // The skill buttons the SkillBar prefab held, which its Start finds by walking its children and a
+            // placeholder cannot make on request; Retry builds the level again from the prefabs.
+            foreach (string skill in new string[] { "cijian", "pijian", "liaojian", "bisha", "gedang" })
+            {
+                Resources.Load<GameObject>("UI/Level/MainUI/SkillBar").transform.Find(skill).gameObject.AddComponent<Button>();
+            }
+            Play.Do("click RetryBtn", "wait 0.1");
+            // With this seed the chop wins the duel in 22 exchanges.
+            Random.InitState(1);
+            for (int i = 0; i < 22; i++)
+            {
+                Play.Do("click SkillBar(Clone)/pijian", "wait 1.3");
+            }
+            Play.Do("wait 2.5");
+            Assert.Equal("了不得，了不得，居然还有这种操作，吃瓜群众抢人头啊！", Play.Text(Result));
+            Assert.True(Play.Saved(dir).levelList[20].isFinish);
             Assert.Empty(Engine.errors);
         }
 
