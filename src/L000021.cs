@@ -114,6 +114,7 @@ public class L000021 : BaseLogic
 					yield return new WaitForSeconds (4);
 					m_StageA.QiPao.gameObject.SetActive (false);
 				}
+				yield return null;
 			}
 		}
 	}

@@ -217,6 +217,12 @@ namespace UnityEngine
             foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
             {
                 Type t = f.FieldType;
+                if (t == typeof(Sprite[]) && f.GetValue(c) == null)
+                {
+                    // A sprite array (ToolTipUnit's arrows, one a corner) holds four blank sprites.
+                    f.SetValue(c, new Sprite[] { new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name), new Sprite(f.Name) });
+                    continue;
+                }
                 bool engine = t.Assembly == typeof(GameObject).Assembly && (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t));
                 if (!engine || !ReferenceEquals(f.GetValue(c), null))
                 {
