@@ -14,9 +14,9 @@ namespace Game.Tests
         [Fact]
         public void L000013_TheYoungMasterDisturbedTwiceLoses_HisJadeTokenGivenToTheManagerWins()
         {
-            string dir = Enter(13, 1, "StageA/GongZiGeQiPao_1/qipao_1", "StageA/GongZiGeQiPao_1/qipao_2", "StageA/GongZiGeQiPao_1/qipao_3",
+            string dir = Play.EnterLevel(13, 1, () => Play.Held("Level/L000013/L000013", "StageA/GongZiGeQiPao_1/qipao_1", "StageA/GongZiGeQiPao_1/qipao_2", "StageA/GongZiGeQiPao_1/qipao_3",
                 "StageA/CaChePasserA/passer_1", "StageA/CaChePasserA/passer_2", "StageA/CaChePasserA/passer_3", "StageA/CaChePasserA/passer_4",
-                "StageA/CaChePasserB/passer_1", "StageA/CaChePasserB/passer_2");
+                "StageA/CaChePasserB/passer_1", "StageA/CaChePasserB/passer_2"));
             Play.Do("wait 3.1", "click GongZiGe/gongzige", "wait 6", "click GongZiGe/gongzige", "wait 2.5");
             Assert.Equal("有权有势的公子哥投诉你，你被守卫赶出了大厅。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[13].isFinish);
@@ -32,7 +32,7 @@ namespace Game.Tests
         public void L000014_TheMastersStoneHitsThePlayerLoses_TheFrogGivenToTheJuniorThenADartHitsTheMasterWins()
         {
             // With this seed the master strikes back on the second throw.
-            string dir = Enter(14, 1, "PlayerAnQi/B014001", "ShiFuAnQi/shitou");
+            string dir = Play.EnterLevel(14, 1, () => Play.Held("Level/L000014/L000014", "PlayerAnQi/B014001", "ShiFuAnQi/shitou"));
             string[] throwDart = { "drag itemSlot1/ItemContainer(Clone) L000014(Clone)/Player", "wait 1.4", "touch PlayerAnQi ShiFuAnQi" };
             Play.Do(throwDart);
             Play.Do("wait 0.2");
@@ -52,14 +52,14 @@ namespace Game.Tests
         [Fact]
         public void L000015_GoingOutWithoutATechniqueLoses_TwoDuelsWonWins()
         {
-            string dir = Enter(15, 1);
+            string dir = Play.EnterLevel(15, 1);
             Play.Do("click StageA/Door", "wait 0.1");
             Assert.Equal("赤手空拳出去也是输，下回记得学好招式再出门。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[15].isFinish);
             Assert.Empty(Engine.errors);
 
             // With this seed the master takes the sword on both days, which the sword-breaking technique beats.
-            dir = Enter(15, 1);
+            dir = Play.EnterLevel(15, 1);
             string[] duel = { "click skill_jian", "click RewardWindow(Clone)", "wait 1", "click StageA/Door", "wait 0.5",
                 "drag itemSlot1/ItemContainer(Clone) StageB/Player" };
             Play.Do(duel);
@@ -74,45 +74,19 @@ namespace Game.Tests
         [Fact]
         public void L000016_TheFrogPutDownBesideThePlayerLoses_FliesSwattedAndWebbedWins()
         {
-            string dir = Enter(16, 1);
+            string dir = Play.EnterLevel(16, 1);
             Play.Do("click QingWa", "click RewardWindow(Clone)", "wait 1", "drag itemSlot1/ItemContainer(Clone) QuYu", "wait 20.6");
             Assert.Equal("还是太年轻，这么轻易就被外界给诱惑了！", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[16].isFinish);
             Assert.Empty(Engine.errors);
 
             // With this seed the flies that are left reach the player seldom enough.
-            dir = Enter(16, 1);
+            dir = Play.EnterLevel(16, 1);
             Play.Do("click cangying_2", "click ZhiZhuWang", "click RewardWindow(Clone)", "wait 1",
                 "drag itemSlot1/ItemContainer(Clone) cangying_3", "wait 17");
             Assert.Equal("有忌年纪轻轻，定力居然如此了得，真是后生可畏，能成大气呀！", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[16].isFinish);
             Assert.Empty(Engine.errors);
-        }
-
-        /// <summary>
-        /// Play.EnterLevel on a fixed random seed, with what the prefabs held that their scripts reach only by
-        /// walking a parent's children, which a placeholder cannot make on request: the level prefab's children
-        /// at the given paths.
-        /// </summary>
-        static string Enter(int index, int seed, params string[] children)
-        {
-            string dir = Play.Start();
-            Random.InitState(seed);
-            Play.Do(Play.ToLogin);
-            ChapterProxy chapter = Play.Proxy<ChapterProxy>(ChapterProxy.P_NAME);
-            chapter.guideLevelVO.isFinish = true;
-            for (int i = 1; i < index; i++)
-            {
-                chapter.levelVODic["L" + i.ToString("000000")].isFinish = true;
-            }
-            Play.Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
-            string id = "L" + index.ToString("000000");
-            foreach (string child in children)
-            {
-                Resources.Load<GameObject>("Level/" + id + "/" + id).transform.Find(child);
-            }
-            Play.Do("click StartGame", "wait 0.1", "click " + Play.Tile(index), "wait 0.1", "click StartBtn", "wait 0.1");
-            return dir;
         }
     }
 }

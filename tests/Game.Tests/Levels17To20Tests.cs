@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -90,10 +89,7 @@ namespace Game.Tests
 
             // The skill buttons the SkillBar prefab held, which its Start finds by walking its children and a
             // placeholder cannot make on request; Retry builds the level again from the prefabs.
-            foreach (string skill in new string[] { "cijian", "pijian", "liaojian", "bisha", "gedang" })
-            {
-                Resources.Load<GameObject>("UI/Level/MainUI/SkillBar").transform.Find(skill).gameObject.AddComponent<Button>();
-            }
+            Play.HeldButtons("UI/Level/MainUI/SkillBar", "cijian", "pijian", "liaojian", "bisha", "gedang");
             Play.Do("click RetryBtn", "wait 0.1");
             // With this seed the chop wins the duel in 22 exchanges.
             Random.InitState(1);

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -39,10 +37,10 @@ namespace Game.Tests
         public void L000022_KillingTheBeggingVillainLoses_SparingHimWearingTheMirrorWins()
         {
             // With this seed the villain's first move is the thrust, which the chop beats.
-            string dir = Enter(22, 1, () =>
+            string dir = Play.EnterLevel(22, 1, () =>
             {
-                Buttons("UI/Level/MainUI/SkillBar", "cijian", "pijian", "liaojian", "bisha", "gedang");
-                Buttons("UI/Level/MainUI/ChoiceBar", "JiBi", "FangGuo");
+                Play.HeldButtons("UI/Level/MainUI/SkillBar", "cijian", "pijian", "liaojian", "bisha", "gedang");
+                Play.HeldButtons("UI/Level/MainUI/ChoiceBar", "JiBi", "FangGuo");
             });
             Play.Do("click SkillBar(Clone)/pijian", "wait 1.3", "click ChoiceBar(Clone)/JiBi", "wait 1.6");
             Assert.Equal("由于开发者是一个善良的人，直接击毙，过于心狠手辣！", Play.Text(Result));
@@ -60,12 +58,7 @@ namespace Game.Tests
         [Fact]
         public void L000023_ABystanderClickedLoses_TwoBranchesOnTheFallLineWin()
         {
-            string dir = Enter(23, 1, () =>
-            {
-                Transform quYu = Resources.Load<GameObject>("Level/L000023/L000023").transform.Find("StageB/QuYu");
-                quYu.Find("shuzhiquyu_1");
-                quYu.Find("shuzhiquyu_4");
-            });
+            string dir = Play.EnterLevel(23, 1, () => Play.Held("Level/L000023/L000023", "StageB/QuYu/shuzhiquyu_1", "StageB/QuYu/shuzhiquyu_4"));
             Play.Do("click StageA/dama", "wait 2.1");
             Assert.Equal("看我的无敌推推手，知道你瞅啥的后果了吧，让你瞅我。哎哟力气用大了，官老爷不会抓我吧？", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[23].isFinish);
@@ -85,7 +78,7 @@ namespace Game.Tests
         public void L000024_NoFrogForTheJuniorLoses_TheCupMissingTheSittingHeroWins_NextOpensGuysWindow()
         {
             // With this seed the junior comes as Xsd_2, whom the master's cup knocks away from the wine.
-            string dir = Enter(24, 2, null);
+            string dir = Play.EnterLevel(24, 2);
             Play.Do("wait 8.1");
             Assert.Equal("师兄，你站在门外干什么呢？师傅跟师叔都在里面呢！哦，我懂了你在偷听？听啥呢？让我一起来听听看。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[24].isFinish);
@@ -102,39 +95,6 @@ namespace Game.Tests
             Assert.NotNull(Play.Find("LoginView(Clone)"));
             Assert.NotNull(Play.Find("GuysWindow(Clone)"));
             Assert.Empty(Engine.errors);
-        }
-
-        /// <summary>
-        /// Play.EnterLevel on a fixed random seed, with what the prefabs held that their scripts reach only by
-        /// walking a parent's children, which a placeholder cannot make on request: made by prefabs.
-        /// </summary>
-        static string Enter(int index, int seed, Action prefabs)
-        {
-            string dir = Play.Start();
-            Play.Do(Play.ToLogin);
-            ChapterProxy chapter = Play.Proxy<ChapterProxy>(ChapterProxy.P_NAME);
-            chapter.guideLevelVO.isFinish = true;
-            for (int i = 1; i < index; i++)
-            {
-                chapter.levelVODic["L" + i.ToString("000000")].isFinish = true;
-            }
-            Play.Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
-            if (prefabs != null)
-            {
-                prefabs();
-            }
-            UnityEngine.Random.InitState(seed);
-            Play.Do("click StartGame", "wait 0.1", "click " + Play.Tile(index), "wait 0.1", "click StartBtn", "wait 0.1");
-            return dir;
-        }
-
-        // The bar prefab's buttons, which its Start finds by walking its children.
-        static void Buttons(string prefab, params string[] names)
-        {
-            foreach (string name in names)
-            {
-                Resources.Load<GameObject>(prefab).transform.Find(name).gameObject.AddComponent<Button>();
-            }
         }
     }
 }
