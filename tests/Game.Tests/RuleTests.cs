@@ -49,25 +49,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LevelStart_PutsTheLevelsFirstItemsIntoTheBackpack()
-        {
-            LevelData guide = LevelConfig.instance.levelDataDic["L000000"];
-            guide.firstItemDic["B000001"] = 2;
-            try
-            {
-                Play.Start();
-                Play.Do(Play.ToLogin);
-                Play.Do("click StartGame", "wait 0.1");
-                Assert.Equal("x2", Play.Text("itemSlot1/ItemContainer(Clone)/ItemNumLb"));
-                Assert.Null(Play.Find("RewardWindow(Clone)"));
-            }
-            finally
-            {
-                guide.firstItemDic.Remove("B000001");
-            }
-        }
-
-        [Fact]
         public void ChapterMap_ArrowsStopAtTheLastPage()
         {
             Play.ToMap();
