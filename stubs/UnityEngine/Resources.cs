@@ -1,9 +1,11 @@
 // Stand-in for UnityEngine.Resources: there are no assets, so each path gives a blank placeholder, a
 // GameObject prefab named after the path's last part (on which missing children and components are made
 // when asked for, see GameObject) or a blank Sprite, AudioClip or Material. A prefab carries the project's
-// MonoBehaviour named like it, with its engine references filled, as the real prefab held it.
+// MonoBehaviour named like it, with its engine references filled, as the real prefab held it, and the
+// children that the game's src/Resources/<path>.prefab.txt lists.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 namespace UnityEngine
@@ -44,6 +46,7 @@ namespace UnityEngine
                     prefab.placeholder = true;
                     prefab.isAsset = true;
                     prefab.tag = "Collision";
+                    Held(prefab, path);
                     Type script = Script(name);
                     if (script != null)
                     {
@@ -66,6 +69,33 @@ namespace UnityEngine
                 assets[key] = asset;
             }
             return asset;
+        }
+
+        // The children a prefab held that a placeholder cannot make on request, one a line (after '#' lines):
+        // the path, the components the child holds, and `hidden` where it starts inactive.
+        static void Held(GameObject prefab, string path)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".prefab.txt");
+            foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+            {
+                string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 0 || words[0].StartsWith("#"))
+                {
+                    continue;
+                }
+                GameObject child = prefab.transform.Find(words[0]).gameObject;
+                for (int i = 1; i < words.Length; i++)
+                {
+                    if (words[i] == "hidden")
+                    {
+                        child.SetActive(false);
+                    }
+                    else
+                    {
+                        child.AddComponent(Array.Find(typeof(Object).Assembly.GetTypes(), t => t.Name == words[i] && typeof(Component).IsAssignableFrom(t)));
+                    }
+                }
+            }
         }
 
         // The project's MonoBehaviour named like the prefab, which the prefab held; not one that the code

@@ -43,14 +43,12 @@ namespace Game.Tests
             Play.EnterLevel(8);
             string[] lightCandles = { "click StageA/HuoZheZi", "wait 0.1", "click RewardWindow(Clone)", "wait 1",
                 "drag " + Slot1 + " StageA/LaZhu1", "drag " + Slot1 + " StageA/LaZhu2", "drag " + Slot1 + " StageA/LaZhu3", "wait 0.2" };
-            Unlit();
             Play.Do(lightCandles);
             Play.Do("click StageA/HeiDong", "wait 1.6");
             Assert.Equal("谁这么缺德，这么阴损，居然在画后面还要放一个铃铛，到底是谁想出来的……", Play.Text(Result));
             Assert.Empty(Engine.errors);
 
             string dir = Play.EnterLevel(8);
-            Unlit();
             Play.Do(lightCandles);
             Play.Do("click StageA/GuaHua", "click StageA/LingDang", "wait 0.1", "click RewardWindow(Clone)", "wait 1",
                 "click StageA/Shu", "wait 0.1", "click RewardWindow(Clone)", "wait 1",
@@ -79,15 +77,6 @@ namespace Game.Tests
             Assert.Equal("哈哈，小爷我的轻功果然了得，瞧瞧这些傻大个 都没发现我！", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[9].isFinish);
             Assert.Empty(Engine.errors);
-        }
-
-        // The prefab's candles stand unlit: their flames ("huo") are hidden until lit.
-        static void Unlit()
-        {
-            for (int i = 1; i <= 3; i++)
-            {
-                Session.Find("StageA/LaZhu" + i + "/huo").SetActive(false);
-            }
         }
     }
 }

@@ -14,10 +14,8 @@ namespace Game.Tests
         [Fact]
         public void L000013_TheYoungMasterDisturbedTwiceLoses_HisJadeTokenGivenToTheManagerWins()
         {
-            string dir = Play.EnterLevel(13, 1, () => Play.Held("Level/L000013/L000013", "StageA/GongZiGeQiPao_1/qipao_1", "StageA/GongZiGeQiPao_1/qipao_2", "StageA/GongZiGeQiPao_1/qipao_3",
-                "StageA/CaChePasserA/passer_1", "StageA/CaChePasserA/passer_2", "StageA/CaChePasserA/passer_3", "StageA/CaChePasserA/passer_4",
-                "StageA/CaChePasserB/passer_1", "StageA/CaChePasserB/passer_2"));
-            Play.Do("wait 3.1", "click GongZiGe/gongzige", "wait 6", "click GongZiGe/gongzige", "wait 2.5");
+            string dir = Play.EnterLevel(13, 1);
+            Play.Do("wait 3.1", "click GongZiGe/gongzige", "wait 6", "click GongZiGe/gongzige", "wait 3.5");
             Assert.Equal("有权有势的公子哥投诉你，你被守卫赶出了大厅。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[13].isFinish);
 
@@ -32,7 +30,7 @@ namespace Game.Tests
         public void L000014_TheMastersStoneHitsThePlayerLoses_TheFrogGivenToTheJuniorThenADartHitsTheMasterWins()
         {
             // With this seed the master strikes back on the second throw.
-            string dir = Play.EnterLevel(14, 1, () => Play.Held("Level/L000014/L000014", "PlayerAnQi/B014001", "ShiFuAnQi/shitou"));
+            string dir = Play.EnterLevel(14, 1);
             string[] throwDart = { "drag itemSlot1/ItemContainer(Clone) L000014(Clone)/Player", "wait 1.4", "touch PlayerAnQi ShiFuAnQi" };
             Play.Do(throwDart);
             Play.Do("wait 0.2");

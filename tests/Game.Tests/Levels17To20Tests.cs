@@ -87,9 +87,6 @@ namespace Game.Tests
             Assert.Equal("你看我，让你看我，你再看我，我就拿更大的石头砸你，哼哼知道吃瓜群众的厉害了吧。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[20].isFinish);
 
-            // The skill buttons the SkillBar prefab held, which its Start finds by walking its children and a
-            // placeholder cannot make on request; Retry builds the level again from the prefabs.
-            Play.HeldButtons("UI/Level/MainUI/SkillBar", "cijian", "pijian", "liaojian", "bisha", "gedang");
             Play.Do("click RetryBtn", "wait 0.1");
             // With this seed the chop wins the duel in 22 exchanges.
             Random.InitState(1);

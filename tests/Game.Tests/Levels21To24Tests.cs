@@ -37,11 +37,7 @@ namespace Game.Tests
         public void L000022_KillingTheBeggingVillainLoses_SparingHimWearingTheMirrorWins()
         {
             // With this seed the villain's first move is the thrust, which the chop beats.
-            string dir = Play.EnterLevel(22, 1, () =>
-            {
-                Play.HeldButtons("UI/Level/MainUI/SkillBar", "cijian", "pijian", "liaojian", "bisha", "gedang");
-                Play.HeldButtons("UI/Level/MainUI/ChoiceBar", "JiBi", "FangGuo");
-            });
+            string dir = Play.EnterLevel(22, 1);
             Play.Do("click SkillBar(Clone)/pijian", "wait 1.3", "click ChoiceBar(Clone)/JiBi", "wait 1.6");
             Assert.Equal("由于开发者是一个善良的人，直接击毙，过于心狠手辣！", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[22].isFinish);
@@ -58,7 +54,7 @@ namespace Game.Tests
         [Fact]
         public void L000023_ABystanderClickedLoses_TwoBranchesOnTheFallLineWin()
         {
-            string dir = Play.EnterLevel(23, 1, () => Play.Held("Level/L000023/L000023", "StageB/QuYu/shuzhiquyu_1", "StageB/QuYu/shuzhiquyu_4"));
+            string dir = Play.EnterLevel(23, 1);
             Play.Do("click StageA/dama", "wait 2.1");
             Assert.Equal("看我的无敌推推手，知道你瞅啥的后果了吧，让你瞅我。哎哟力气用大了，官老爷不会抓我吧？", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[23].isFinish);

@@ -94,10 +94,9 @@ namespace Game.Tests
 
         /// <summary>
         /// A first run to the map with every level before this one finished, then into the level (1 to 24) as a
-        /// player enters it: its tile, then LevelInfoWindow's StartBtn. Random is fixed on the seed; prefabs puts
-        /// into the placeholder prefabs what they cannot make on request (see Held).
+        /// player enters it: its tile, then LevelInfoWindow's StartBtn. Random is fixed on the seed.
         /// </summary>
-        public static string EnterLevel(int index, int seed = 0, Action prefabs = null)
+        public static string EnterLevel(int index, int seed = 0)
         {
             string dir = Start();
             UnityEngine.Random.InitState(seed);
@@ -109,35 +108,8 @@ namespace Game.Tests
                 chapter.levelVODic["L" + i.ToString("000000")].isFinish = true;
             }
             Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
-            if (prefabs != null)
-            {
-                prefabs();
-            }
             Do("click StartGame", "wait 0.1", "click " + Tile(index), "wait 0.1", "click StartBtn", "wait 0.1");
             return dir;
-        }
-
-        /// <summary>
-        /// The children at these paths on a placeholder prefab, as the real prefab held them where a script
-        /// reaches them only by walking a parent's children.
-        /// </summary>
-        public static void Held(string prefab, params string[] paths)
-        {
-            foreach (string path in paths)
-            {
-                Resources.Load<GameObject>(prefab).transform.Find(path);
-            }
-        }
-
-        /// <summary>
-        /// A bar prefab's buttons, which its Start finds by walking its children.
-        /// </summary>
-        public static void HeldButtons(string prefab, params string[] names)
-        {
-            foreach (string name in names)
-            {
-                Resources.Load<GameObject>(prefab).transform.Find(name).gameObject.AddComponent<Button>();
-            }
         }
 
         /// <summary>
