@@ -211,21 +211,23 @@ public abstract class BaseLogic : MonoBehaviour
     IEnumerator DoCameraShake()
     {
         Transform cam = DisplayManager.mainCamera.transform;
-        if (!m_shaking)
+        if (m_shakes++ == 0)
         {
             m_cameraOrigin = cam.position;
-            m_shaking = true;
         }
         for (int i = 0; i < 18; i++)
         {
             cam.position = m_cameraOrigin + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), UnityEngine.Random.Range(-0.1f, 0.1f), 0);
             yield return null;
         }
-        cam.position = m_cameraOrigin;
-        m_shaking = false;
+        if (--m_shakes == 0)
+        {
+            cam.position = m_cameraOrigin;
+        }
     }
 
-    bool m_shaking;
+    // The shakes running: the first takes the camera's place, the last to end puts it back.
+    int m_shakes;
     Vector3 m_cameraOrigin;
 
     /// <summary>
@@ -245,10 +247,10 @@ public abstract class BaseLogic : MonoBehaviour
     public void Dispose()
     {
         StopAllCoroutines();
-        if (m_shaking)
+        if (m_shakes > 0)
         {
             DisplayManager.mainCamera.transform.position = m_cameraOrigin;
-            m_shaking = false;
+            m_shakes = 0;
         }
     }
 }

@@ -27,6 +27,7 @@ public class LevelViewMediator : Mediator
     private HelpWindow m_helpWindow;
     private BuyADWindow m_buyADWindow;
     private BuChongWindow m_buChongWindow;
+    private XinShouWindow m_xinShouWindow;
 
     /// <summary>
     /// The level object is in world space with no parent; MainUI goes under the canvas.
@@ -84,13 +85,10 @@ public class LevelViewMediator : Mediator
                 }
                 break;
             case "JinBiBtn":
-                m_shopWindow = BaseWindow.Open<ShopWindow>(ShopWindow.PB_PATH);
-                m_shopWindow.onBuyClickEvent += OnBuyClick;
-                m_shopWindow.onADClickEvent += OpenADWindow;
+                OpenShopWindow();
                 break;
             case "GaoShouBtn":
-                m_gaoShouWindow = BaseWindow.Open<GaoShouWindow>(GaoShouWindow.PB_PATH);
-                m_gaoShouWindow.onBuyClickEvent += OnBuyClick;
+                OpenGaoShouWindow();
                 break;
             case "HelpBtn":
                 OpenHelpWindow();
@@ -143,6 +141,23 @@ public class LevelViewMediator : Mediator
         {
             (Facade.RetrieveProxy(StorageProxy.P_NAME) as StorageProxy).SetVolume(SoundManager.instance.musicVolume);
         }
+        else if (btnName == "MoneyBtn")
+        {
+            OpenShopWindow();
+        }
+    }
+
+    void OpenShopWindow()
+    {
+        m_shopWindow = BaseWindow.Open<ShopWindow>(ShopWindow.PB_PATH);
+        m_shopWindow.onBuyClickEvent += OnBuyClick;
+        m_shopWindow.onADClickEvent += OpenADWindow;
+    }
+
+    void OpenGaoShouWindow()
+    {
+        m_gaoShouWindow = BaseWindow.Open<GaoShouWindow>(GaoShouWindow.PB_PATH);
+        m_gaoShouWindow.onBuyClickEvent += OnBuyClick;
     }
 
     void OpenBuChongWindow()
@@ -221,8 +236,42 @@ public class LevelViewMediator : Mediator
     void OnLevelResultEvent(bool value)
     {
         LevelVO levelVO = (Facade.RetrieveProxy(LevelProxy.PROXY_NAME) as LevelProxy).curLevelVO;
-        int[] result = (Facade.RetrieveProxy(ChapterProxy.P_NAME) as ChapterProxy).LevelResult(levelVO, value);
+        ChapterProxy chapterProxy = Facade.RetrieveProxy(ChapterProxy.P_NAME) as ChapterProxy;
+        int[] result = chapterProxy.LevelResult(levelVO, value);
         view.levelResultWindow.ShowReward(result[0]);
+        if (chapterProxy.showSequenceIndex < GameConfig.showSequence.Length)
+        {
+            ShowNext(GameConfig.showSequence[chapterProxy.showSequenceIndex++]);
+        }
+    }
+
+    /// <summary>
+    /// One step of GameConfig.showSequence: an interstitial while ads are not removed, the coin offer, or an
+    /// offer that can still be bought.
+    /// </summary>
+    void ShowNext(string entry)
+    {
+        if (entry == "AD" && rechargeProxy.CanDoRecharge(RechargeType.Jump) && SDKManager.instance.IsInterstitialLoaded())
+        {
+            SDKManager.instance.ShowInterstitialAd();
+        }
+        else if (entry == "BC")
+        {
+            OpenBuChongWindow();
+        }
+        else if (entry == "GL" && rechargeProxy.CanDoRecharge(RechargeType.GongLue))
+        {
+            OpenHelpWindow();
+        }
+        else if (entry == "XS" && rechargeProxy.CanDoRecharge(RechargeType.XinShou))
+        {
+            m_xinShouWindow = BaseWindow.Open<XinShouWindow>(XinShouWindow.PB_PATH);
+            m_xinShouWindow.onBuyClickEvent += OnBuyClick;
+        }
+        else if (entry == "GS" && rechargeProxy.CanDoRecharge(RechargeType.GaoShou))
+        {
+            OpenGaoShouWindow();
+        }
     }
 
     void OnResultWindowEvent(string state)
@@ -272,7 +321,7 @@ public class LevelViewMediator : Mediator
         else if (name == RechargeProxy.ON_RECHARGE_RESULT_N && (string)(body as object[])[1] == "success")
         {
             // A failed purchase leaves the offer open for another try.
-            Close(m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow);
+            Close(m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow, m_xinShouWindow);
             ShowBuyBtns();
             if (m_hintWindow != null)
             {
@@ -300,7 +349,7 @@ public class LevelViewMediator : Mediator
     {
         view.Dispose();
         Object.Destroy(m_mainUI.gameObject);
-        Close(m_hintWindow, m_settingWindow, m_shopWindow, m_shenMiWindow, m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow);
+        Close(m_hintWindow, m_settingWindow, m_shopWindow, m_shenMiWindow, m_gaoShouWindow, m_helpWindow, m_buyADWindow, m_buChongWindow, m_xinShouWindow);
         ToolTip.Instance.RemoveAllTipsByLevel();
     }
 

@@ -127,7 +127,7 @@ public class RechargeProxy : Proxy
         System.DateTime nowTime = GameLib.Util.getTime(time.ToString());
         int saveTime = (Facade.RetrieveProxy(StorageProxy.P_NAME) as StorageProxy).gameSaveData.lastShareTimestamp;
         if (saveTime == -1)
-            saveTime = time;
+            (Facade.RetrieveProxy(StorageProxy.P_NAME) as StorageProxy).gameSaveData.lastShareTimestamp = saveTime = time;
         System.DateTime saveTimeDate = GameLib.Util.getTime(saveTime.ToString());
         if (saveTimeDate.Month != nowTime.Month || saveTimeDate.Day != nowTime.Day)
         {

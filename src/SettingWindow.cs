@@ -29,7 +29,7 @@ public class SettingWindow : NormalWindow {
 		UpdateMusicBtn (isOpen);
 		
 		MoneyBtn.onClick.AddListener (() => {
-			BaseWindow.Open<ShopWindow>(ShopWindow.PB_PATH);
+			onBtnClickEvent("MoneyBtn");
 		});
 		// The event is raised before Dispose so the listener runs while the window still exists.
 		BackBtn.onClick.AddListener (() => {

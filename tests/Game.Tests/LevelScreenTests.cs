@@ -52,14 +52,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Settings_MusicIsKeptForTheNextStart_MoneyBtnOpensTheShop_BackBtnLeaves()
+        public void Settings_MusicIsKeptForTheNextStart_MoneyBtnOpensTheLevelsShop_BackBtnLeaves()
         {
             string dir = Play.EnterLevel(1);
-            Play.Do("click SettingBtn", "wait 0.4", "click SettingWindow(Clone)/MusicBtn", "click SettingWindow(Clone)/MoneyBtn", "wait 0.1");
+            Play.Do("click SettingBtn", "wait 0.4", "click SettingWindow(Clone)/MusicBtn", "click SettingWindow(Clone)/MoneyBtn", "wait 0.4");
             Assert.Equal(0f, SoundManager.instance.musicVolume);
-            Assert.NotNull(Play.Find("ShopWindow(Clone)"));
-            Play.Do("click SettingWindow(Clone)/BackBtn", "wait 0.1");
+            Play.Do("click GoodsPanel/Goods(Clone)#3/BuyBtn", "wait 0.4");
+            Assert.Equal("支付  6元", Play.Text("CashierWindow(Clone)/PriceBg/PriceLb"));
+            Play.Do("click CashierWindow(Clone)/CloseBtn", "click ShopWindow(Clone)/ADBtn", "wait 0.1");
+            Assert.Equal("60", Play.Text("JinBiBtn/MoneyLb"));
+            Play.Do("click AlertWindow(Clone)/SureBtn", "click SettingWindow(Clone)/BackBtn", "wait 0.1");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
+            Assert.Null(Play.Find("ShopWindow(Clone)"));
 
             Play.Start(dir);
             Play.Do("wait 0.1");
@@ -122,19 +126,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Results_HelpBtnOnALossShares_PaidUpToTheDailyCount_ReturnGoesToTheMap()
+        public void Results_HelpBtnOnALossShares_PaidUpToTheDailyCountOfTheDay_ReturnGoesToTheMap()
         {
             string dir = Play.EnterLevel(1);
             Play.Do("click ShuZhi", "wait 1.6", "click BtnPanel/HelpBtn", "wait 0.1");
             Assert.Equal("40", Play.Text("JinBiBtn/MoneyLb"));
+            int today = Play.Saved(dir).lastShareTimestamp;
+            Assert.InRange(GameLib.Util.GetUnixTimestamp() - today, 0, 60);
 
             GameSaveData save = Play.Proxy<StorageProxy>(StorageProxy.P_NAME).gameSaveData;
             save.dayShareCount = GameConfig.shareMaxCount;
             Play.Do("click BtnPanel/HelpBtn", "wait 0.1");
             Assert.Equal(40, Coins.money);
+            save.lastShareTimestamp = today - 24 * 3600;
+            Play.Do("click BtnPanel/HelpBtn", "wait 0.1");
+            Assert.Equal(50, Coins.money);
             Play.Do("click ReturnBtn", "wait 0.1");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
-            Assert.Equal(40, Play.Saved(dir).money);
+            Assert.Equal(1, Play.Saved(dir).dayShareCount);
+            Assert.Equal(50, Play.Saved(dir).money);
             Assert.Empty(Engine.errors);
         }
 

@@ -63,16 +63,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeavingALevelDuringCameraShake_PutsTheCameraBack()
+        public void LeavingALevelDuringTwoOverlappingCameraShakes_PutsTheCameraBack()
         {
-            Play.EnterLevel(6);
+            Play.EnterLevel(4);
             Transform camera = Play.Find("MainCamera").transform;
             Vector3 origin = camera.position;
-            Play.Do("click StageA/Enemy1", "wait 0.7", "click StageA/Enemy2", "wait 0.65");
-            Assert.NotNull(Play.Find("LevelResultWindow(Clone)"));
+            Play.Do("click Enemy", "wait 0.1", "click QunZhongArea", "wait 0.3", "click SettingBtn", "wait 0.4");
             Assert.NotEqual(origin, camera.position);
 
-            Play.Do("click ReturnBtn", "wait 0.5");
+            Play.Do("click SettingWindow(Clone)/BackBtn", "wait 0.5");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
             Assert.Equal(origin, camera.position);
             Assert.Empty(Engine.errors);

@@ -158,18 +158,46 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Banner_ShowsThroughHeyzap_AndLeavingTheLevelHidesIt_InterstitialShows()
+        public void Banner_ShowsThroughHeyzap_AndLeavingTheLevelHidesIt()
         {
             Play.Start();
             Play.Do(Play.ToLogin);
-            Play.Do("click StartGame");
-            SDKManager.instance.ShowInterstitialAd();
-            Play.Do("wait 0.1");
+            Play.Do("click StartGame", "wait 0.1");
             Assert.True(HZBannerAd.shown);
             Play.Do(Play.PickUpCover);
             Play.Do(Play.DropCover, "wait 3.5", "click NextBtn", "wait 0.1");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
             Assert.False(HZBannerAd.shown);
+            Assert.Empty(Engine.errors);
+        }
+
+        [Fact]
+        public void ShowSchedule_ResultsBringTheCoinOffer_TwoInterstitials_TheWalkthrough_NoInterstitialOnceAdsAreRemoved()
+        {
+            Play.EnterLevel(1);
+            StringWriter log = new StringWriter();
+            TextWriter stdout = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                Play.Do("click ShuZhi", "wait 1.6");
+                Assert.NotNull(Play.Find("BuChongWindow(Clone)"));
+                Play.Do("click RetryBtn", "wait 0.1");
+                Assert.Null(Play.Find("BuChongWindow(Clone)"));
+                Play.Do("click ShuZhi", "wait 1.6", "click RetryBtn", "wait 0.1", "click ShuZhi", "wait 1.6");
+                Assert.Equal(2, log.ToString().Split("HZInterstitialAd:show").Length - 1);
+                Play.Do("click RetryBtn", "wait 0.1", "click ShuZhi", "wait 1.6");
+                Assert.NotNull(Play.Find("HelpWindow(Clone)"));
+
+                Play.Proxy<RechargeProxy>(RechargeProxy.P_NAME).rechargeDataList.Add(RechargeConfig.instance.dataDic["CA100004"]);
+                Play.Proxy<StorageProxy>(StorageProxy.P_NAME).SaveGameData();
+                Play.Do("click RetryBtn", "wait 0.1", "click ShuZhi", "wait 1.6");
+                Assert.Equal(2, log.ToString().Split("HZInterstitialAd:show").Length - 1);
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+            }
             Assert.Empty(Engine.errors);
         }
 
