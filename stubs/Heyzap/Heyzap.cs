@@ -1,5 +1,6 @@
 // Stand-in for the Heyzap ad SDK (ad service): fetched ads are available; showing one reports to
-// its display listener over the next frames what a real ad reports.
+// its display listener over the next frames what a real ad reports. A banner shown or hidden and an
+// interstitial shown each log a line.
 using UnityEngine;
 
 namespace Heyzap
@@ -154,6 +155,7 @@ namespace Heyzap
             Engine.Later(1, delegate ()
             {
                 shown = true;
+                Debug.Log("HZBannerAd:show " + options.Position);
                 if (listener != null)
                 {
                     listener("loaded", options.Tag);
@@ -163,6 +165,7 @@ namespace Heyzap
 
         public static void Hide()
         {
+            Debug.Log("HZBannerAd:hide");
             shown = false;
         }
 

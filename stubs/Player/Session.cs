@@ -193,7 +193,14 @@ namespace Player
             PointerEventData data = new PointerEventData();
             data.pointerEnter = go;
             data.position = ScreenPoint(go);
-            Deliver(Handlers<IPointerClickHandler>(go), h => h.OnPointerClick(data));
+            if (Off(go))
+            {
+                Console.WriteLine("no click: " + go.name + "'s collider is off");
+            }
+            else
+            {
+                Deliver(Handlers<IPointerClickHandler>(go), h => h.OnPointerClick(data));
+            }
             Engine.Frame();
         }
 
@@ -284,8 +291,20 @@ namespace Player
                 Console.WriteLine("no contact: " + (ca == null ? a.name : b.name) + " has no collider");
                 return;
             }
+            if (Off(a) || Off(b))
+            {
+                Console.WriteLine("no contact: " + (Off(a) ? a.name : b.name) + "'s collider is off");
+                return;
+            }
             Engine.Send(a, "OnTriggerEnter2D", cb);
             Engine.Send(b, "OnTriggerEnter2D", ca);
+        }
+
+        // As in Unity, an object whose colliders are all turned off takes no click and no contact.
+        static bool Off(GameObject go)
+        {
+            List<UnityEngine.Component> colliders = go.GetComponents().FindAll(c => c is Collider2D);
+            return colliders.Count > 0 && !colliders.Exists(c => ((Collider2D)c).enabled);
         }
 
         public static void Tap(float x, float y)

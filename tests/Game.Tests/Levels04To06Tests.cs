@@ -53,6 +53,8 @@ namespace Game.Tests
             Assert.Empty(Engine.errors);
 
             string dir = Play.EnterLevel(6);
+            Play.Do("click ShuCongLeft", "wait 0.4", "click ShuCongLeft", "wait 0.45");
+            Assert.Equal(new Vector3(-6.27f, -3.2f, -2), Play.Find("StageA/Stone").transform.localPosition);
             Play.Do("click Bird", "wait 2", "click StageA/Bone", "wait 0.1", Reward, "wait 1",
                 "click ShuCongRight", "wait 0.6", "click QianBao", "wait 0.1", Reward, "wait 1",
                 "drag " + Slot2 + " StageA/Enemy1", "wait 2", "click Knife", "wait 0.1", Reward, "wait 1",

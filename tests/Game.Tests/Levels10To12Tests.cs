@@ -25,8 +25,10 @@ namespace Game.Tests
             Play.Do("touch Guard1 L000010(Clone)/Player", "wait 0.1");
             Assert.Equal("这些门卫都是练过轻功的吧，完全躲不开啊，跑得好快，我看他们都可以参加马拉松了。", Result());
 
-            Play.Do("click RetryBtn", "wait 0.1", "tap 1200 400", "wait 0.5", "touch L000010(Clone)/Player JiGuan",
-                "tap 700 400", "wait 0.5", "touch L000010(Clone)/Player BaoShi", "wait 0.1", "click RewardWindow(Clone)", "wait 1");
+            Play.Do("click RetryBtn", "wait 0.1", "tap 1200 400", "wait 0.5", "touch L000010(Clone)/Player JiGuan", "wait 0.1",
+                "touch L000010(Clone)/Player JiGuan");
+            Assert.Null(Play.Find("Audio:打开机关门"));
+            Play.Do("tap 700 400", "wait 0.5", "touch L000010(Clone)/Player BaoShi", "wait 0.1", "click RewardWindow(Clone)", "wait 1");
             Assert.Equal("x1", Play.Text(Slot1 + "/ItemNumLb"));
             Play.Do("tap 960 900", "wait 0.5", "touch L000010(Clone)/Player Exit", "wait 0.1");
             Assert.Equal("列祖列宗们，不孝子孙有忌终于拿回了咱们老张家的祖传宝贝了，呜呜呜。", Result());
