@@ -24,8 +24,11 @@ namespace Game.Tests
             Assert.Null(Play.Find("SplashView(Clone)"));
             Assert.NotNull(Play.Find("IntroduceView(Clone)/TopPanel/ViewPanel/Panel/Intro_7"));
 
-            Play.Do("click NextBtn", "wait 1");
-            Assert.Equal(-1870f, Play.Find("Panel").GetComponent<RectTransform>().anchoredPosition.x, 1);
+            for (int page = 1; page < 7; page++)
+            {
+                Play.Do("click Intro_" + page + "/NextBtn", "wait 1");
+                Assert.Equal(-1870f * page, Play.Find("Panel").GetComponent<RectTransform>().anchoredPosition.x, 1);
+            }
             Play.Do("click Intro_7/StartGame", "wait 0.1");
             Assert.NotNull(Play.Find("LoginView(Clone)"));
             Assert.True(Play.Saved(dir).isStepToLogin);
@@ -125,6 +128,11 @@ namespace Game.Tests
             Assert.NotNull(Play.Find("DianZiWindow(Clone)"));
             Play.Do("click JsjsBtn", "wait 0.1");
             Assert.Null(Play.Find("Intro_7"));
+            for (int page = 1; page < 6; page++)
+            {
+                Play.Do("click Intro_" + page + "/NextBtn", "wait 1");
+            }
+            Assert.Equal(-9350f, Play.Find("Panel").GetComponent<RectTransform>().anchoredPosition.x, 1);
             Play.Do("click Intro_6/StartGame", "wait 0.1");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
             Assert.Empty(Engine.errors);
