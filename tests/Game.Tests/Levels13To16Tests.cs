@@ -15,6 +15,8 @@ namespace Game.Tests
         public void L000013_TheYoungMasterDisturbedTwiceLoses_HisJadeTokenGivenToTheManagerWins()
         {
             string dir = Play.EnterLevel(13, 1);
+            // The clerk's choice cannot be taken before the level shows it: the loss is the young master's.
+            Play.Do("click Choice/Tangle");
             Play.Do("wait 3.1", "click GongZiGe/gongzige", "wait 6", "click GongZiGe/gongzige", "wait 3.5");
             Assert.Equal("有权有势的公子哥投诉你，你被守卫赶出了大厅。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[13].isFinish);
