@@ -104,8 +104,7 @@ public class ChapterProxy : Proxy, IProxy
             }
         }
 
-        // Sorted ascending by config index. Equal indices never return 0, so their order is not
-        // defined.
+        // Sorted ascending by config index; equal indices compare as 0.
         levelVOList.Sort((LevelVO x, LevelVO y) =>
         {
             if (x.levelData.index > y.levelData.index)
@@ -114,7 +113,7 @@ public class ChapterProxy : Proxy, IProxy
             }
             else
             {
-                return -1;
+                return x.levelData.index < y.levelData.index ? -1 : 0;
             }
         });
     }

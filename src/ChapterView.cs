@@ -284,15 +284,16 @@ public class ChapterView : MonoBehaviour
 
     private void UpdateArrowBtn()
     {
-        // Only one branch runs, so when a page is both first and last only the left arrow is
-        // hidden.
+        // Each edge hides its own arrow and shows the other, unless a single page is both edges.
         if (CurrentPage == 0)
         {
             PageMoveLeftBtn.gameObject.SetActive(false);
+            PageMoveRightBtn.gameObject.SetActive(LevelPageDict.Count > 1);
         }
         else if (CurrentPage == LevelPageDict.Count - 1)
         {
             PageMoveRightBtn.gameObject.SetActive(false);
+            PageMoveLeftBtn.gameObject.SetActive(true);
         }
         else
         {

@@ -156,7 +156,7 @@ internal class DisplayManager
 				// Hidden at once so it vanishes this frame; the Destroy itself runs 0.3 s later.
 				child.SetActive (false);
 				GameObject.Destroy (child, 0.3f);
-				gameObject.transform.DetachChildren ();
+				child.transform.parent = null;
 			}
 		}
 	}

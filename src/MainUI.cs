@@ -216,11 +216,11 @@ public class MainUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the SDK handler is removed; the GameManager resize handler stays subscribed after
-    /// destruction.
+    /// The SDK and GameManager resize handlers are removed, so neither calls a destroyed MainUI.
     /// </summary>
     void OnDestroy()
     {
         SDKManager.instance.onCountdownEvent -= SDKManager_instance_onCountdownEvent;
+        GameManager.instance.onReSizeEvent -= GameManager_instance_onReSizeEvent;
     }
 }

@@ -439,6 +439,8 @@ public class SDKManager :  BaseManager,IStoreListener
 			HZInterstitialAd.ShowWithOptions (showOp);
 		} else if (tjap.IsInsertReady ()) {
 			tjap.ShowInsert ();
+		} else if (HZVideoAd.IsAvailable ()) {
+			HZVideoAd.ShowWithOptions (showOp);
 		}
     }
     /// <summary>

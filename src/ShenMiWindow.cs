@@ -79,10 +79,11 @@ public class ShenMiWindow : NormalWindow
                     {
                         case "success":
                             DisposeWithEvent();
-                            // Invoked without a null check, so a success result throws unless a
-                            // listener was added; it runs after Dispose, so listeners must not
-                            // touch this window.
-                            onAdSuccessShownEvent();
+                            // It runs after Dispose, so listeners must not touch this window.
+                            if (onAdSuccessShownEvent != null)
+                            {
+                                onAdSuccessShownEvent();
+                            }
                             break;
                         case "skipped":
                             DisposeWithEvent();

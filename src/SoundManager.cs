@@ -71,6 +71,7 @@ public class SoundManager : BaseManager
 		AudioSource audioSource = audioObj.AddComponent<AudioSource> ();
 		audioSource.clip = clip;
 		audioSource.loop = loop;
+		audioSource.volume = soundVolume;
 		audioSource.Play ();
 		m_soundList.Add (audioSource);
 
@@ -132,7 +133,7 @@ public class SoundManager : BaseManager
 	{
 		soundVolume = volume;
 
-		// Only sources in the list now get the new volume.
+		// Sources in the list now get the new volume; PlaySound gives it to later ones.
 		for (int i = 0; i < m_soundList.Count; i++) {
 			m_soundList [i].volume = soundVolume;
 		}

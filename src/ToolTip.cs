@@ -15,7 +15,7 @@ public class ToolTip : MonoBehaviour
     public static float MaxWidth = 300;
     public static float Padding = 30;
 
-    Coroutine toolTipCoroutine;
+    Dictionary<string, Coroutine> toolTipCoroutine = new Dictionary<string, Coroutine>();
 
     public static ToolTip Instance
     {
@@ -59,7 +59,7 @@ public class ToolTip : MonoBehaviour
             {
                 BoxCollider2D boxCollider = targetGo.GetComponent<BoxCollider2D>();
                 Vector3 pos = new Vector3(boxCollider.transform.position.x + boxCollider.size.x / 2, boxCollider.transform.position.y + boxCollider.size.y / 2, boxCollider.transform.position.z);
-                ShowToolTip(tipsid, tpType, content, pos, delayShowTime, stayTime, null, boxCollider);
+                ShowToolTip(tipsid, tpType, content, pos, delayShowTime, stayTime, targetGo, boxCollider);
             }
         }
     }
@@ -91,9 +91,12 @@ public class ToolTip : MonoBehaviour
 
     public void DisposeToolTip(string tipsid, float delayShowTime = 0, float stayTime = 0)
     {
-        // Only the latest coroutine is kept in toolTipCoroutine; earlier timers keep running and
-        // may remove the unit early.
-        toolTipCoroutine = StartCoroutine(DoDisposeToolTip(tipsid, delayShowTime, stayTime));
+        // Only the latest timer of an id runs, so an earlier one cannot remove the unit early.
+        if (toolTipCoroutine.ContainsKey(tipsid))
+        {
+            StopCoroutine(toolTipCoroutine[tipsid]);
+        }
+        toolTipCoroutine[tipsid] = StartCoroutine(DoDisposeToolTip(tipsid, delayShowTime, stayTime));
     }
 
     IEnumerator DoDisposeToolTip(string tipsid, float delayShowTime, float stayTime)

@@ -130,6 +130,12 @@ namespace Heyzap
             return fetched;
         }
 
+        public static void ShowWithOptions(HZShowOptions options)
+        {
+            Engine.Later(1, delegate () { Debug.Log("HZVideoAd:show " + options.Tag); });
+            Engine.Later(2, delegate () { Debug.Log("HZVideoAd:hide " + options.Tag); });
+        }
+
         internal static void Reset()
         {
             fetched = false;

@@ -172,14 +172,6 @@ namespace UnityEngine
             p.m_children.Add(this);
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform child in m_children.ToArray())
-            {
-                child.SetParent(null);
-            }
-        }
-
         public Transform Find(string name)
         {
             Transform t = this;

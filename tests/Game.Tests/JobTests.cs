@@ -123,6 +123,11 @@ namespace Game.Tests
             Assert.Null(Play.Find("PagePoint/Point_1/On"));
             Play.Do("click LBtn", "wait 0.6");
             Assert.Equal(0f, content.GetComponent<RectTransform>().anchoredPosition.x, 1);
+            ChapterView map = Play.Find("Chapter(Clone)").GetComponent<ChapterView>();
+            map.UpdatePageMoveToView("L000019");
+            Assert.NotNull(Play.Find("LBtn"));
+            map.UpdatePageMoveToView("L000001");
+            Assert.NotNull(Play.Find("Rbtn"));
 
             Play.Do("click DianZiBtn", "wait 0.1");
             Assert.NotNull(Play.Find("DianZiWindow(Clone)"));

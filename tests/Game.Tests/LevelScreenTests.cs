@@ -52,9 +52,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Settings_MusicIsKeptForTheNextStart_MoneyBtnOpensTheLevelsShop_BackBtnLeaves()
+        public void Settings_MusicOffHoldsForNewSoundsAndTheNextStart_MoneyBtnOpensTheLevelsShop_BackBtnLeaves()
         {
-            string dir = Play.EnterLevel(1);
+            string dir = Play.EnterLevel(7);
             Play.Do("click SettingBtn", "wait 0.4", "click SettingWindow(Clone)/MusicBtn", "click SettingWindow(Clone)/MoneyBtn", "wait 0.4");
             Assert.Equal(0f, SoundManager.instance.musicVolume);
             Play.Do("click GoodsPanel/Goods(Clone)#3/BuyBtn", "wait 0.4");
@@ -64,6 +64,8 @@ namespace Game.Tests
             Play.Do("click AlertWindow(Clone)/SureBtn", "click SettingWindow(Clone)/BackBtn", "wait 0.1");
             Assert.NotNull(Play.Find("Chapter(Clone)"));
             Assert.Null(Play.Find("ShopWindow(Clone)"));
+            Play.Do("click " + Play.Tile(7), "wait 0.1", "click StartBtn", "wait 0.1");
+            Assert.Equal(0f, Play.Find("Audio:虫鸣1").GetComponent<AudioSource>().volume);
 
             Play.Start(dir);
             Play.Do("wait 0.1");

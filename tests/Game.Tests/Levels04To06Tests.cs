@@ -58,7 +58,9 @@ namespace Game.Tests
             Play.Do("click Bird", "wait 2", "click StageA/Bone", "wait 0.1", Reward, "wait 1",
                 "click ShuCongRight", "wait 0.6", "click QianBao", "wait 0.1", Reward, "wait 1",
                 "drag " + Slot2 + " StageA/Enemy1", "wait 2", "click Knife", "wait 0.1", Reward, "wait 1",
-                "click QianBaoDrop", "wait 0.3", "drag " + Slot2 + " StageB/ShouWei", "drag " + Slot1 + " StageB/BoneArea", "wait 2.6");
+                "click QianBaoDrop", "wait 0.3");
+            Assert.Null(Play.Find("HitBAM(Clone)"));
+            Play.Do("drag " + Slot2 + " StageB/ShouWei", "drag " + Slot1 + " StageB/BoneArea", "wait 2.6");
             Assert.Equal("哈哈，小爷我略施小计，就把这些人耍的团团转，连我都佩服我自己！", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[6].isFinish);
             Assert.Empty(Engine.errors);
