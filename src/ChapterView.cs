@@ -209,8 +209,8 @@ public class ChapterView : MonoBehaviour
         foreach(LevelVO levelVO in this.levelVOList) {
             if (levelVO.id == levelOVId)
             {
-                // The page is index / 6, so index 7 is on page 1. If no id matches, p stays 0.
-                p = Mathf.FloorToInt((float)levelVO.levelData.index / pageChildNum);
+                // Indices start at 1, so index 6 is on page 0 and index 7 on page 1. If no id matches, p stays 0.
+                p = Mathf.FloorToInt((float)(levelVO.levelData.index - 1) / pageChildNum);
             }
         }
 
@@ -236,7 +236,7 @@ public class ChapterView : MonoBehaviour
         foreach(LevelVO levelVO in this.levelVOList) {
             if (levelVO.id == levelOVId)
             {
-                p = Mathf.FloorToInt((float)levelVO.levelData.index / pageChildNum);
+                p = Mathf.FloorToInt((float)(levelVO.levelData.index - 1) / pageChildNum);
             }
         }
 

@@ -25,8 +25,7 @@ public class ShopWindow : NormalWindow {
         List<RechargeData> rechargeDataList = RechargeConfig.instance.GetRechargeByType(RechargeType.Shop);
         if (rechargeDataList.Count > 0)
         {
-            // The comparer never returns 0, so equal sortIndex values come out in an unspecified
-            // order.
+            // Ascending by sortIndex; equal values compare as 0.
             rechargeDataList.Sort((RechargeData a, RechargeData b) =>
             {
                 if (a.sortIndex > b.sortIndex)
@@ -35,7 +34,7 @@ public class ShopWindow : NormalWindow {
                 }
                 else
                 {
-                    return -1;
+                    return a.sortIndex < b.sortIndex ? -1 : 0;
                 }
             });
 

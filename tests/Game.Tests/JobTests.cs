@@ -126,7 +126,8 @@ namespace Game.Tests
             ChapterView map = Play.Find("Chapter(Clone)").GetComponent<ChapterView>();
             map.UpdatePageMoveToView("L000019");
             Assert.NotNull(Play.Find("LBtn"));
-            map.UpdatePageMoveToView("L000001");
+            map.UpdatePageMoveToView("L000006");
+            Assert.NotNull(Play.Find("PagePoint/Point_1/On"));
             Assert.NotNull(Play.Find("Rbtn"));
 
             Play.Do("click DianZiBtn", "wait 0.1");
