@@ -172,6 +172,7 @@ public class L000014 : BaseLogic
 
     IEnumerator ShiFuFanJi()
     {
+        m_isShiFuFanJi = true;
         m_PlayerAnQi.SetActive(false);
         m_ShiFuAnQi.GetComponent<AnQi>().ShowAnQi("shitou");
         ToolTip.Instance.ShowToolTip("T014004", UITPTYPE.TALK, m_ShiFu, "年轻人，不尊老，老夫替天下武林教训你！");

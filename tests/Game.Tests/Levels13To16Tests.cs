@@ -37,6 +37,8 @@ namespace Game.Tests
             Play.Do(throwDart);
             Play.Do("wait 0.2");
             Play.Do(throwDart);
+            // A dart dropped on the player while the master strikes back is refused: the loss counts two throws.
+            Play.Do("drag itemSlot1/ItemContainer(Clone) L000014(Clone)/Player");
             Play.Do("wait 2.5", "touch ShiFuAnQi L000014(Clone)/Player", "wait 1.6");
             Assert.Equal("2次飞镖，你都没有打到老夫，再去练几年吧！", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[14].isFinish);
