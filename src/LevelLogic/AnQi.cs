@@ -63,9 +63,8 @@ namespace LevelLogic
             if(IsHand == true)
             {
                 transform.DOKill();
-                // This sets world position, while Start sets local position, so the two match only
-                // when the parent sits at the origin.
-                transform.position = OriginPoint;
+                // Back to the local position Start gave it, wherever the parent sits.
+                transform.localPosition = OriginPoint;
                 CurAnQi.SetActive(false);
                 IsHand = false;
             }
