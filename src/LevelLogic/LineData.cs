@@ -44,9 +44,8 @@ namespace LevelLogic
             // The count is of Passer children under this transform, not of PasserList, so both
             // must hold the same people.
             int num = transform.GetComponentsInChildren<Passer>().Length;//排到人数
-            // The check is Max - 1, so the queue accepts only Max - 1 people. With Max 5, a fifth
-            // join is ignored.
-            if ( num < (Max - 1) )
+            // The queue takes up to Max people; a null passer (an empty cache) joins no one.
+            if ( passer != null && num < Max )
             {
                 passer.transform.SetParent(this.transform);
 
@@ -55,7 +54,7 @@ namespace LevelLogic
                 int o = -1*order;
                 if (o == 0 || o == num)
                 {
-                    // Appending uses slot num, so passerPosList needs at least Max - 1 entries.
+                    // Appending uses slot num, so passerPosList needs at least Max entries.
                     passer.GetComponent<Passer>().Pos = passerPosList[num];
                     passer.GetComponent<Passer>().Order = -1 * (num + 1);
 
@@ -106,9 +105,9 @@ namespace LevelLogic
 					}
 					if (passerBelongPasserCacheTest == true)
 					{
-						// Destroy gets the Passer component, not its GameObject, and the list
-						// stays as it is.
-						Destroy(first);
+						// The leaver's object goes, and the rest move forward one slot.
+						Destroy(first.gameObject);
+						UpdatePlayerLeave(first);
 					}
 					else
 					{
