@@ -162,9 +162,9 @@ public class L000003 : BaseLogic
                 m_Money.SetActive(true);
                 Vector3 pos = m_Money.transform.localPosition;
 
-                // The money falls to y = -2.57 over 3 s, then its spin animation stops so it lies
+                // The money falls to y = -4 over 3 s, then its spin animation stops so it lies
                 // still on the ground.
-                m_Money.transform.DOLocalMove(new Vector3(pos.x, PLAYER_DROP_POS_Y, pos.z), 3f).SetEase(Ease.Flash).OnComplete(() =>
+                m_Money.transform.DOLocalMove(new Vector3(pos.x, MONEY_DROP_POS_Y, pos.z), 3f).SetEase(Ease.Flash).OnComplete(() =>
                 {
                     m_Money.transform.FindChild("Ani").GetComponent<Animator>().Stop();
                 });
@@ -209,7 +209,7 @@ public class L000003 : BaseLogic
         }
         else if (target == m_HuoTui)
         {
-            ToolTip.Instance.ShowToolTip("T003002", UITPTYPE.THINK, m_HuoTui, "这是一串二荆条辣椒，吃下去之后能让人精力无穷。", 0f, 2f);
+            ToolTip.Instance.ShowToolTip("T003002", UITPTYPE.THINK, m_HuoTui, "这是一串火腿，吃下去之后能让人精力无穷。", 0f, 2f);
         }
     }
 
