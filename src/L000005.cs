@@ -235,8 +235,8 @@ public class L000005 : BaseLogic
 
     void QunZhongTalk(string tipsid, GameObject qunzhong, string talk)
     {
-        // The crowd sound is started with looping on, and nothing in this class ever stops it.
-        SoundManager.instance.PlaySound("sfx/Sound/L000005/街市上嘈杂的人群声", true);
+        // The crowd sound plays once a tap, and removes itself when it ends.
+        SoundManager.instance.PlaySound("sfx/Sound/L000005/街市上嘈杂的人群声", false);
         ToolTip.Instance.ShowToolTip(tipsid, UITPTYPE.TALK, qunzhong, talk, 0f, 3f);
     }
 
