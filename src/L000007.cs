@@ -349,7 +349,7 @@ public class L000007 : BaseLogic {
 		guard.localPosition = new Vector3(guard.localPosition.x,guard.localPosition.y-0.5f,guard.localPosition.z);
 
 		//跑起来啊
-		guard.DOLocalMoveX (guard.position.x - 8f, 0.5f).SetEase(Ease.Linear);
+		guard.DOLocalMoveX (guard.localPosition.x - 8f, 0.5f).SetEase(Ease.Linear);
 		// While guardState is "out", opening the door leads to PlayerRunOut instead of a catch.
 		m_StageB.guardState="out";
 
@@ -367,7 +367,7 @@ public class L000007 : BaseLogic {
 		m_StageB.guardState="stay";
 		guard.GetComponent<SpriteRenderer> ().sprite =  Resources.Load<Sprite> (resPath + "Texture/StageB/shouweifaxian");
 		guard.localScale = new Vector3 (-1.0f,1.0f,1.0f);
-		guard.transform.DOLocalMoveX (guard.position.x + 8f, 0.5f).SetEase(Ease.Linear);
+		guard.transform.DOLocalMoveX (guard.localPosition.x + 8f, 0.5f).SetEase(Ease.Linear);
 		yield return  new WaitForSeconds (0.5f);
 		guard.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> (resPath + "Texture/StageB/shouweishuijiao");;
 		guard.localPosition = new Vector3(guard.localPosition.x,guard.localPosition.y+0.5f,guard.localPosition.z);

@@ -71,7 +71,7 @@ namespace L000007Stage
 				ToolTip.Instance .ShowToolTip ("T007007", UITPTYPE.TALK, HuaPing, "这花瓶看上去非常的古怪，仿佛身后隐藏着秘密。",0,1.5f);
 			}else if(target == FoXiang){
 				SoundManager.instance.PlaySound ("sfx/Sound/L000007/敲击声", false);
-				ToolTip.Instance .ShowToolTip ("T007008", UITPTYPE.TALK, FoXiang, "这个花瓶上的人物惟妙惟肖，非常令人惊奇",0,1.5f);
+				ToolTip.Instance .ShowToolTip ("T007008", UITPTYPE.TALK, FoXiang, "这个佛像惟妙惟肖，非常令人惊奇",0,1.5f);
 			}else if(target == BiHua){
 				SoundManager.instance.PlaySound ("sfx/Sound/L000007/查看猛虎下山图音效", false);
 				ToolTip.Instance .ShowToolTip ("T007009", UITPTYPE.TALK, BiHua, "这只咪咪哦不，这只老虎仿佛要从画里跳了出来，深藏玄机。",0,1.5f);
