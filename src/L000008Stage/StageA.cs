@@ -170,7 +170,7 @@ namespace L000008Stage
                 {
                     laZhu.transform.FindChild("huo").gameObject.SetActive(true);
                     laZhu.GetComponent<Animation>().Play("guang");
-                    laZhu.GetComponent<Animation>().gameObject.SetActive(true);
+                    laZhu.transform.FindChild("g").gameObject.SetActive(true);
 
                     // At most three entries can be written because the sequence is checked and
                     // reset once the count hits 3.
