@@ -215,11 +215,10 @@ public class L000012 : BaseLogic
             path = new Vector3[2];
             path[0] = new Vector3(jumpPosArr[3][0].x, jumpPosArr[3][0].y, shiFu.localPosition.z);
             path[1] = new Vector3(jumpPosArr[3][1].x, jumpPosArr[3][1].y, shiFu.localPosition.z);
-            // This jump lasts 1 s, but the landing sound below is still delayed by 1.5 s like the
-            // others.
+            // This jump lasts 1 s, so the landing sound below comes after 1 s, as it lands.
             shiFu.DOLocalPath(path, 1f, PathType.CatmullRom, PathMode.Ignore).SetEase(Ease.OutCubic);
 
-            SoundManager.instance.PlayDelayedSound("sfx/Sound/L000012/落地音效", false, 1.5f);
+            SoundManager.instance.PlayDelayedSound("sfx/Sound/L000012/落地音效", false, 1f);
             jumpSign |= 4;
 
             yield return new WaitForSeconds(3);
