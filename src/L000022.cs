@@ -342,6 +342,10 @@ public class L000022 : BaseLogic {
                 mSkill = 3;
                 StartCoroutine(PlayerNQChange(false, pSkill));
             }
+            if (pSkill > 3 && mSkill > 3) {
+                StartCoroutine(MoTouNQChangge(false, mSkill));
+                StartCoroutine(PlayerNQChange(false, pSkill));
+            }
         }
         //0刺剑1劈剑2撩剑,4必杀，5格挡
         //平局

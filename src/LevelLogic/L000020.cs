@@ -108,7 +108,7 @@ public class L000020 : BaseLogic {
 		// Either bystander starts a throw from both of them. The flag allows one volley in flight
 		// at a time.
 		if (target == m_Luren_1 || target == m_Luren_2) {
-			if (m_IsLurenThrow == false) {
+			if (m_IsLurenThrow == false && m_moTouInjured == false) {
 				m_IsLurenThrow = true;
 				StartCoroutine (LuRenHitPlayer (target));
 			}
@@ -304,7 +304,7 @@ public class L000020 : BaseLogic {
 		// When only one side uses a special, the normal move is recast as 3 and the special side
 		// pays its rage cost. Examples: finisher 4 vs normal 3 is a difference of 1, so the
 		// finisher wins. Block 5 vs normal 3 is a difference of 2, so the blocking side loses the
-		// exchange. When both use specials, neither pays rage here.
+		// exchange. When both use specials, both pay.
 		if (pSkill > 2 || mSkill > 2) {
 			if (pSkill <= 2) {
 				pSkill = 3;
@@ -312,6 +312,10 @@ public class L000020 : BaseLogic {
 			}
 			if (mSkill <= 2) {
 				mSkill = 3;
+				StartCoroutine(PlayerNQChange (false, pSkill));
+			}
+			if (pSkill > 3 && mSkill > 3) {
+				StartCoroutine(MoTouNQChangge (false, mSkill));
 				StartCoroutine(PlayerNQChange (false, pSkill));
 			}
 		}
@@ -351,7 +355,7 @@ public class L000020 : BaseLogic {
 		if (m_playerInjured) {
 			attack = moTouAttack;
 		}
-		if (ms == 4 && ps == 3) {
+		if (ms == 4 && ps < 3) {
 			attack = motouBiSha;
 		}
 		if (ms == 4 && ps == 5) {
@@ -385,7 +389,7 @@ public class L000020 : BaseLogic {
 		yield return null;
 		//我先出 
 		float attack = playerAttack;
-		if (ps == 4 && ms == 3) {
+		if (ps == 4 && ms < 3) {
 			attack = playerBiSha;
 		}
 		if (ps == 4 && ms == 5) {

@@ -83,6 +83,14 @@ namespace Game.Tests
         public void L000020_TheBystandersStoneLoses_TheDuelFoughtWithTheChopWins()
         {
             string dir = Play.EnterLevel(20);
+            // With this seed the fourth chop brings the rage to 3; the finisher then beats a plain move for 10.
+            Random.InitState(1);
+            for (int i = 0; i < 4; i++)
+            {
+                Play.Do("click SkillBar(Clone)/pijian", "wait 1.3");
+            }
+            Play.Do("click SkillBar(Clone)/bisha", "wait 1.3");
+            Assert.Equal("75/100", Play.Text("VSBar(Clone)/RBar/HpLb"));
             Play.Do("click L000020(Clone)/lurenxiaohuo", "wait 0.5", "touch Stone_1 L000020(Clone)/Player", "wait 1.6");
             Assert.Equal("你看我，让你看我，你再看我，我就拿更大的石头砸你，哼哼知道吃瓜群众的厉害了吧。", Play.Text(Result));
             Assert.False(Play.Saved(dir).levelList[20].isFinish);
@@ -94,7 +102,9 @@ namespace Game.Tests
             {
                 Play.Do("click SkillBar(Clone)/pijian", "wait 1.3");
             }
-            Play.Do("wait 2.5");
+            // The villain's finisher in the tenth exchange cost 15; a bystander clicked during the win throws nothing.
+            Assert.Equal("25/100", Play.Text("VSBar(Clone)/LBar/HpLb"));
+            Play.Do("click L000020(Clone)/lurenxiaohuo", "wait 0.5", "touch Stone_1 L000020(Clone)/Player", "wait 2.5");
             Assert.Equal("了不得，了不得，居然还有这种操作，吃瓜群众抢人头啊！", Play.Text(Result));
             Assert.True(Play.Saved(dir).levelList[20].isFinish);
             Assert.Empty(Engine.errors);
