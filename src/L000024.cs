@@ -491,7 +491,7 @@ public class L000024 : BaseLogic
 
         {
 
-            // Only Xsd_2 is knocked away and drops the wine for the hero to take.
+            // Knocked away to his own side, the junior drops the wine for the hero to take.
             XsdAnimator.SetInteger("Step", 3);
 
             m_Xsd.transform.DOLocalMoveX(12, 0.4f);
@@ -506,7 +506,11 @@ public class L000024 : BaseLogic
 
         {
 
-            
+            XsdAnimator.SetInteger("Step", 3);
+
+            m_Xsd.transform.DOLocalMoveX(-12, 0.4f);
+
+            m_Jiu.SetActive(true);
 
             selfGo.transform.DOKill();
 

@@ -73,6 +73,12 @@ namespace Game.Tests
         [Fact]
         public void L000024_NoFrogForTheJuniorLoses_TheCupMissingTheSittingHeroWins_NextOpensGuysWindow()
         {
+            // With this seed the junior comes as Xsd_1; the master's cup knocks him away too and the wine shows.
+            Play.EnterLevel(24, 1);
+            Play.Do("click Frog", Reward, "wait 4.5", "drag itemSlot1/ItemContainer(Clone) Xsd_1", "wait 6.6", "touch Wine Xsd_1",
+                "wait 0.5");
+            Assert.NotNull(Play.Find("Jiu"));
+
             // With this seed the junior comes as Xsd_2, whom the master's cup knocks away from the wine.
             string dir = Play.EnterLevel(24, 2);
             Play.Do("wait 8.1");
