@@ -31,7 +31,9 @@ public class L000015 : BaseLogic
 				m_StageA.gameObject.SetActive (false);
 				m_StageB.gameObject.SetActive (true);
 				vsBar.gameObject.SetActive (true);
-				StopCoroutine (m_KnockDoor);
+				if (m_KnockDoor != null) {
+					StopCoroutine (m_KnockDoor);
+				}
 			}
 		}
 		get {

@@ -223,9 +223,8 @@ public class L000016: BaseLogic
         // tooltip.
         if(!m_IsEat)
         {
-            // Uses the frog's position even while it is inactive after being picked up, so an eat
-            // can happen at its old spot.
-            if (Vector2.Distance (v, m_QingWa.transform.position) <= 2f) 
+            // A frog picked up into the backpack is inactive and eats nothing at its old spot.
+            if (m_QingWa.activeSelf && Vector2.Distance (v, m_QingWa.transform.position) <= 2f) 
             {
                 fly.StopMove ();
                 fly.gameObject.SetActive (false);
@@ -233,7 +232,7 @@ public class L000016: BaseLogic
                 m_IsEat = true;
             }   
         }
-        else
+        else if (m_QingWa.activeSelf && Vector2.Distance (v, m_QingWa.transform.position) <= 2f)
         {
             //&hmm,眼前就是一堆食物，我也是吃不下了！
             ToolTip.Instance.ShowToolTip("T016001",UITPTYPE.TALK, "呱呱呱，眼前就是一堆食物，我也是吃不下了！", new Vector3(m_QingWa.transform.position.x + 1.2f,m_QingWa.transform.position.y + 1.2f), 0f, 1.5f, 

@@ -174,12 +174,11 @@ namespace L000017Stage
             }
             else if (target == QuRenXiaoTou.transform.FindChild("whqd").gameObject)
             {
-                // isConfirm is only ever set to false, so this guard always passes and each
-                // confirm tap calls ConfirmXiaoTou(true) again.
+                // isConfirm lets only the first confirm tap call ConfirmXiaoTou(true).
                 if (!isConfirm)
                 {
                     l000017.ConfirmXiaoTou(true);
-                    isConfirm = false;
+                    isConfirm = true;
                 }
             }
             else if (target == QuRenXiaoTou.transform.FindChild("wzxx").gameObject)

@@ -595,8 +595,7 @@ namespace L000023Stage
                 if (ShuZhiQuYu.Contains(tempHitArea))
                     {
                     // The item id says which of the three scene branches gets moved onto the hit
-                    // area. The same drop can run this block once for every overlapping area in
-                    // colliderList, and each run adds to PutSHuZhiNum.
+                    // area. Only the first overlapping area in colliderList takes the drop.
                     if (dragTarget.GetComponent<UIDragItem>().itemVO.itemId == "B023002")
                     {
                         isCorrect = true;
@@ -662,6 +661,7 @@ namespace L000023Stage
                     // Checks after every accepted drop; the areas only fade out once PutSHuZhiNum
                     // reaches exactly 3.
                     l000023.HideShuZhiQuYu();
+                    break;
                 }
             }
 

@@ -14,7 +14,7 @@ namespace LevelLogic
             navAgent = this.gameObject.GetComponent<PolyNavAgent>();
             // Without waypoints the fly never moves; the level assigns them right after
             // AddComponent, before Start runs.
-            if (WPoints != null)
+            if (WPoints != null && WPoints.Count > 0)
             {
                 MoveRandom ();
             }
