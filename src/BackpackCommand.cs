@@ -5,7 +5,7 @@ using PureMVC.Patterns;
 
 public class BackpackCommand : SimpleCommand
 {
-	public const string OPEN_BAKCPACK_VIEW_N = "OPEN_BAKCPACK_VIEW_N";
+	public const string OPEN_BACKPACK_VIEW_N = "OPEN_BACKPACK_VIEW_N";
 
 	public const string CLOSE_BACKPACK_VIEW_N = "CLOSE_BACKPACK_VIEW_N";
 
@@ -18,7 +18,7 @@ public class BackpackCommand : SimpleCommand
 		string name = notification.Name;
 		object body = notification.Body;
 
-		if (name == OPEN_BAKCPACK_VIEW_N) {
+		if (name == OPEN_BACKPACK_VIEW_N) {
 
 			this.Facade.RegisterCommand (CLOSE_BACKPACK_VIEW_N, typeof(BackpackCommand));
 			this.Facade.RegisterMediator (new BackpackViewMediator (body as RectTransform));

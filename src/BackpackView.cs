@@ -57,7 +57,7 @@ public class BackpackView : MonoBehaviour
 
 			// item event trigger
 			EventTriggerListener containerListener = itemContainer.AddComponent<EventTriggerListener> ();
-			containerListener.onTrigger = OnItemSLotTrigger;
+			containerListener.onTrigger = OnItemSlotTrigger;
 			// hide empty item
 			itemContainer.transform.FindChild ("ItemIcon").gameObject.SetActive (false);
 			itemContainer.transform.FindChild ("ItemNumLb").gameObject.SetActive (false);
@@ -107,7 +107,7 @@ public class BackpackView : MonoBehaviour
 	}
 
 	// when item trigger, create UIDragItem to show drag item animation
-	private void OnItemSLotTrigger (EventTriggerListener.OnTriggerType triggerType, UnityEngine.EventSystems.PointerEventData eventData)
+	private void OnItemSlotTrigger (EventTriggerListener.OnTriggerType triggerType, UnityEngine.EventSystems.PointerEventData eventData)
 	{
 
 		if (!allowInteractive) {
@@ -152,12 +152,12 @@ public class BackpackView : MonoBehaviour
 
 			if (m_dragTarget != null) {
 
-				List<GameObject> dampList = m_dragTarget.GetComponent<UIDragItem> ().colliderList;
+				List<GameObject> colliderList = m_dragTarget.GetComponent<UIDragItem> ().colliderList;
 	               
 				// On any hit the listener decides and must call OnItemHandle; with no hit the item
 				// flies back.
-				if (dampList.Count > 0) {
-					onItemDragEndedEvent (dampList, m_dragTarget);
+				if (colliderList.Count > 0) {
+					onItemDragEndedEvent (colliderList, m_dragTarget);
 				} else {
 					OnItemHandle (false);
 				}

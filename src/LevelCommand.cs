@@ -37,7 +37,7 @@ public class LevelCommand : SimpleCommand
             Util.ClearMemory();
             ToolTip.Instance.RemoveAllTipsByLevel();
             Facade.RegisterCommand(EXIT_LEVEL_VIEW_N, typeof(LevelCommand));
-            Facade.RegisterCommand("OPEN_BAKCPACK_VIEW_N", typeof(BackpackCommand));
+            Facade.RegisterCommand("OPEN_BACKPACK_VIEW_N", typeof(BackpackCommand));
             (Facade.RetrieveProxy("LevelProxy") as LevelProxy).curLevelVO = body as LevelVO;
             Facade.RegisterMediator(new LevelViewMediator());
      

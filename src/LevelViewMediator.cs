@@ -212,7 +212,7 @@ public class LevelViewMediator : Mediator
         {
             backpackProxy.AddItem(new ItemVO(view.levelData.allItemDic[kvp.Key], kvp.Value));
         }
-        SendNotification(BackpackCommand.OPEN_BAKCPACK_VIEW_N, m_mainUI.itemPanel);
+        SendNotification(BackpackCommand.OPEN_BACKPACK_VIEW_N, m_mainUI.itemPanel);
     }
 
     void OnItemHandler(ItemVO itemVO, string type, int num = 1)
