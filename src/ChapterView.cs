@@ -173,7 +173,7 @@ public class ChapterView : MonoBehaviour
         if (seconds == 0)
         {
             ShenMiBtn.GetComponent<ShenMiButton>().SetText(string.Empty);
-            if (SDKManager.instance.IsRedioReady())
+            if (SDKManager.instance.IsRewardVideoReady())
             {
                 ShenMiBtn.GetComponent<ShenMiButton>().SetState("normal");
             }

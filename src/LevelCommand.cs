@@ -46,7 +46,7 @@ public class LevelCommand : SimpleCommand
         {
             WindowManager.instance.Clear();
             SoundManager.instance.ClearAllSound();
-            SDKManager.instance.HideBanerView();
+            SDKManager.instance.HideBannerView();
          
              // Backpack is closed before the level mediator is removed.
              SendNotification("CLOSE_BACKPACK_VIEW_N");

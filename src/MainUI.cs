@@ -182,7 +182,7 @@ public class MainUI : MonoBehaviour
 				if(value){
 					SDKManager.instance.ShowBannerView ();
 				}else{
-					SDKManager.instance.HideBanerView();
+					SDKManager.instance.HideBannerView();
 				}
                 break;
         }

@@ -66,11 +66,8 @@ public class SDKManager :  BaseManager,IStoreListener
             {
                 if(null != onRewardResult)
                 {
-                    if (null != onRewardResult)
-                    {
-                        onRewardResult("failed");
-                        onRewardResult = null;
-                    }
+                    onRewardResult("failed");
+                    onRewardResult = null;
                 }
             }
             if (adState.Equals("incentivized_result_complete") && !isRewarded)
@@ -307,7 +304,7 @@ public class SDKManager :  BaseManager,IStoreListener
         HZIncentivizedAd.Fetch();//激励视频广告
     }
 
-    public bool IsRedioReady()
+    public bool IsRewardVideoReady()
     {
         bool isReady = false;
         if (countdown > 0)
@@ -417,7 +414,7 @@ public class SDKManager :  BaseManager,IStoreListener
         tjap.ShowBanner(true);
     }
     //隐藏banner
-    public void HideBanerView()
+    public void HideBannerView()
     {
         HZBannerAd.Hide();
         isBVShow = false;
@@ -479,8 +476,7 @@ public class SDKManager :  BaseManager,IStoreListener
     //TalkingData初始化
     public void TalkingDataInit()
     {
-        string appId = string.Empty;
-        appId = "YOUR_TALKINGDATA_APP_ID";
+        string appId = "YOUR_TALKINGDATA_APP_ID";
         TalkingDataGA.OnStart(appId, "taptap");
 
         account = TDGAAccount.SetAccount(TalkingDataGA.GetDeviceId());
@@ -512,7 +508,6 @@ public class SDKManager :  BaseManager,IStoreListener
             case TD_ACTION_START_APP:
                 {
                     DateTime now = System.DateTime.Now;
-                    now.ToString();
                     param.Add("StartAppStartAppTime", "startApp:" + "taptap" + "#" + now.ToString());
                     param.Add("IntValue", 1);
                 }

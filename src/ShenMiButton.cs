@@ -46,7 +46,7 @@ public class ShenMiButton : MonoBehaviour {
         // shows the number.
         if (seconds == 0) {
             SetText(string.Empty);
-            if (SDKManager.instance.IsRedioReady())
+            if (SDKManager.instance.IsRewardVideoReady())
             {
                 SetState("normal");
             }

@@ -58,7 +58,7 @@ public class ShenMiWindow : NormalWindow
     public void ShowRewardedAd()
     {
         // If no ad is loaded the window closes at once without firing onAdSuccessShownEvent.
-        if (SDKManager.instance.IsRedioReady())
+        if (SDKManager.instance.IsRewardVideoReady())
         {
             // Only the "mfjb" play restarts the shared countdown that greys out the shop's ad
             // button.
