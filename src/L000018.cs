@@ -211,7 +211,7 @@ public class L000018 : BaseLogic
         // Waits one frame so the drag handling can finish before the scene is changed.
         yield return null;        
         // Removes the player's earlier order line before the waiter's reply is shown.
-        ToolTip.Instance.DisplayOneUnit("T018001");
+        ToolTip.Instance.DisposeOneUnit("T018001");
         ToolTip.Instance.ShowToolTip("T018008", UITPTYPE.TALK, m_XiaoEr.transform.FindChild("xiaoer_2").gameObject, "大豪客张有忌请各位喝酒吃肉啦，还打个屁哦",0,3);
         m_XiaoEr.transform.FindChild("xiaoer").gameObject.SetActive(false);
         m_XiaoEr.transform.FindChild("xiaoer_2").gameObject.SetActive(true);

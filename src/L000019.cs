@@ -309,7 +309,7 @@ public class L000019 : BaseLogic
 			m_StageA.NvHai.SetActive(false);
 			m_StageA.QingNian.SetActive(false);
 			m_StageA.AllLeave.SetActive(true);
-			ToolTip.Instance.DisplayOneUnit("T019001");
+			ToolTip.Instance.DisposeOneUnit("T019001");
 			ToolTip.Instance.ShowToolTip("T019002", UITPTYPE.TALK, m_StageA.AllLeave, "嫁出去的女儿，仍出去的飞镖，飞镖换女儿，公平！", 0.3f, 3f);
 			yield return new WaitForSeconds(2f);
 			AudioSource tempMove = SoundManager.instance.PlaySound("sfx/Sound/L000019/人物移动的跑步声", true);

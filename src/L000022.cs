@@ -97,16 +97,16 @@ public class L000022 : BaseLogic {
         if (go.name == "JiBi" && m_ChoseNum == 0) {
             m_ChoseNum = 1;
             m_Luren.GetComponent<Animator>().SetBool("Quite",false);
-            ToolTip.Instance.DisplayOneUnit("T022003");
-            ToolTip.Instance.DisplayOneUnit("T022004");
+            ToolTip.Instance.DisposeOneUnit("T022003");
+            ToolTip.Instance.DisposeOneUnit("T022004");
             ToolTip.Instance.ShowToolTip("T022001", UITPTYPE.TALK, m_Luren.transform.FindChild("lurenxiaohuo").gameObject, "他已真心求饶，何不放他一马", 0f, 2f);
             ToolTip.Instance.ShowToolTip("T022002", UITPTYPE.TALK, m_JunXiaoPang.gameObject, "要不然放了他吧，他干这行也不容易", 0f, 2f);
         }
         if (go.name == "FangGuo" && m_ChoseNum == 0) {
             m_ChoseNum = 2;
             m_Luren.GetComponent<Animator>().SetBool("Quite", false);
-            ToolTip.Instance.DisplayOneUnit("T022001");
-            ToolTip.Instance.DisplayOneUnit("T022002");
+            ToolTip.Instance.DisposeOneUnit("T022001");
+            ToolTip.Instance.DisposeOneUnit("T022002");
             ToolTip.Instance.ShowToolTip("T022003", UITPTYPE.TALK, m_Luren.transform.FindChild("lurenxiaohuo").gameObject, "卑鄙小人，死有余辜！", 0f, 2f);
             ToolTip.Instance.ShowToolTip("T022004", UITPTYPE.TALK, m_JunXiaoPang.gameObject, "真要放了他吗，你这是在养虎为患，虎大要伤人！", 0f, 2f);
         }

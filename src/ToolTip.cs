@@ -107,14 +107,14 @@ public class ToolTip : MonoBehaviour
         {
             AllToolTips[tipsid].gameObject.SetActive(true);
             yield return new WaitForSeconds(stayTime);
-            DisplayOneUnit(tipsid);
+            DisposeOneUnit(tipsid);
         }
     }
 
     /// <summary>
-    /// Despite the name, this destroys the unit and frees its id for reuse.
+    /// Destroys the unit and frees its id for reuse.
     /// </summary>
-    public void DisplayOneUnit(string tipsid)
+    public void DisposeOneUnit(string tipsid)
     {
         if (AllToolTips.ContainsKey(tipsid))
         {

@@ -23,9 +23,9 @@ public class ToolTipUnit : MonoBehaviour
     private Vector3 DisplayPos;
     private bool m_Show = false;
 
-    UITPPlaceH H;
-    UITPPlaceV V;
-    UITPTYPE T;
+    UITPPlaceH m_PlaceH;
+    UITPPlaceV m_PlaceV;
+    UITPTYPE m_TpType;
     void Awake()
     {
         // Text is inset by Padding from the top-left of the background.
@@ -36,7 +36,7 @@ public class ToolTipUnit : MonoBehaviour
     {
         ToolTipId = tipsid;
         UIToolTipText.text = CacheText;
-        T = tpType;
+        m_TpType = tpType;
         if (targetGo != null)
         {
             m_TargetGo = targetGo;
@@ -96,13 +96,13 @@ public class ToolTipUnit : MonoBehaviour
             {
                 pos.x -= m_OffSet.x;
                 pos.x += Rect.sizeDelta.x / 2;
-                H = UITPPlaceH.LEFT;
+                m_PlaceH = UITPPlaceH.LEFT;
             }
             else
             {
                 pos.x -= m_OffSet.x;
                 pos.x -= Rect.sizeDelta.x / 2;
-                H = UITPPlaceH.RIGHT;
+                m_PlaceH = UITPPlaceH.RIGHT;
             }
 
             // Flips below the point when the bubble would cross 100 under the top, measured from
@@ -111,13 +111,13 @@ public class ToolTipUnit : MonoBehaviour
             {
                 pos.y -= m_OffSet.y;
                 pos.y -= Rect.sizeDelta.y;
-                V = UITPPlaceV.TOP;
+                m_PlaceV = UITPPlaceV.TOP;
             }
             else
             {
                 pos.y -= m_OffSet.y;
                 pos.y += Rect.sizeDelta.y / 2;
-                V = UITPPlaceV.BOTTON;
+                m_PlaceV = UITPPlaceV.BOTTON;
             }
 
 
@@ -128,7 +128,7 @@ public class ToolTipUnit : MonoBehaviour
     void SetAnchorPosition()
     {
         // 左下
-        if (V == UITPPlaceV.BOTTON && H == UITPPlaceH.LEFT)
+        if (m_PlaceV == UITPPlaceV.BOTTON && m_PlaceH == UITPPlaceH.LEFT)
         {
             // Arrow sprite order is top-left, top-right, bottom-left, bottom-right; both arrays
             // need four entries.
@@ -139,7 +139,7 @@ public class ToolTipUnit : MonoBehaviour
             UIArrow.GetComponent<RectTransform>().anchoredPosition = new Vector2(50, -5);
         }
         // 左上
-        else if (V == UITPPlaceV.TOP && H == UITPPlaceH.LEFT)
+        else if (m_PlaceV == UITPPlaceV.TOP && m_PlaceH == UITPPlaceH.LEFT)
         {
             UIArrow.GetComponent<Image>().overrideSprite = GetArrowSprite[0];
             UIArrow.GetComponent<RectTransform>().pivot = new Vector2(0, 1);
@@ -148,7 +148,7 @@ public class ToolTipUnit : MonoBehaviour
             UIArrow.GetComponent<RectTransform>().anchoredPosition = new Vector2(70, 16);
         }
         // 右上
-        else if (V == UITPPlaceV.TOP && H == UITPPlaceH.RIGHT)
+        else if (m_PlaceV == UITPPlaceV.TOP && m_PlaceH == UITPPlaceH.RIGHT)
         {
             UIArrow.GetComponent<Image>().overrideSprite = GetArrowSprite[1];
             UIArrow.GetComponent<RectTransform>().pivot = new Vector2(1, 1);
@@ -157,7 +157,7 @@ public class ToolTipUnit : MonoBehaviour
             UIArrow.GetComponent<RectTransform>().anchoredPosition = new Vector2(-50, 16);
         }
         // 右下
-        else if (V == UITPPlaceV.BOTTON && H == UITPPlaceH.RIGHT)
+        else if (m_PlaceV == UITPPlaceV.BOTTON && m_PlaceH == UITPPlaceH.RIGHT)
         {
             UIArrow.GetComponent<Image>().overrideSprite = GetArrowSprite[3];
             UIArrow.GetComponent<RectTransform>().pivot = new Vector2(1, 0);
@@ -174,11 +174,11 @@ public class ToolTipUnit : MonoBehaviour
             // Returns null for any type other than TALK or THINK, which makes SetAnchorPosition
             // throw.
             Sprite[] s = null;
-            if (T == UITPTYPE.TALK)
+            if (m_TpType == UITPTYPE.TALK)
             {
                 s = TalkArrow;
             }
-            if (T == UITPTYPE.THINK)
+            if (m_TpType == UITPTYPE.THINK)
             {
                 s = ThinkArrow;
             }

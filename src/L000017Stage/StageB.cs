@@ -295,7 +295,7 @@ namespace L000017Stage
                 {
                     isRequired = true;
                     l000017.OnItemClickCallback(new ItemVO(l000017.levelData.allItemDic["B017006"], 1), null);
-                    ToolTip.Instance.DisplayOneUnit("T017001");
+                    ToolTip.Instance.DisposeOneUnit("T017001");
                     ToolTip.Instance.ShowToolTip("T017018", UITPTYPE.TALK, HeShao_5, "好小子，这都被你发现了！", 0f, 3f);
                 }
             }

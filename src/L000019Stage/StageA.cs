@@ -224,7 +224,7 @@ namespace L000019Stage
                         {
                             // The earlier price line is cleared before the remaining-amount line
                             // is shown.
-                            ToolTip.Instance.DisplayOneUnit("T019010");
+                            ToolTip.Instance.DisposeOneUnit("T019010");
                             ToolTip.Instance.ShowToolTip("T019013", UITPTYPE.TALK, XiaoEr, "客官，还差" + (l000019.JiuPrice - l000019.HasBeenPaidCastNum).ToString() + "钱!", 0.3f, 1f);
                         }
                         isDone = true;
