@@ -21,7 +21,6 @@ public class LevelVO
     {
         get
         {
-            bool value = true;
             LevelVO lastLevelVO = null;
             // A preLevelId of "-1" marks a level with no predecessor, and it is always open.
             if (levelData.preLevelId == "-1")
@@ -35,7 +34,7 @@ public class LevelVO
             }
 
             // The level opens once its predecessor is finished.
-            if (lastLevelVO == null || lastLevelVO.isFinish == value)
+            if (lastLevelVO == null || lastLevelVO.isFinish)
             {
                 return true;
             }

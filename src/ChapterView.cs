@@ -69,7 +69,7 @@ public class ChapterView : MonoBehaviour
         SoundManager.instance.PlayBGM("sfx/Music/bgm1", true);
 
 
-        int fiexIndex = 0;
+        int pageIndex = 0;
         List<LevelVO> levelVOListTemp = new List<LevelVO>();
         // Each page list is closed every 6th level, and the remainder forms the last page.
         for (int i = 1; i <= levelCount; i++)
@@ -77,14 +77,14 @@ public class ChapterView : MonoBehaviour
             levelVOListTemp.Add(levelVOList[i - 1]);
             if (i % pageChildNum == 0)
             {
-                LevelPageDict.Add(fiexIndex, levelVOListTemp);
+                LevelPageDict.Add(pageIndex, levelVOListTemp);
                 levelVOListTemp = new List<LevelVO>();
-                fiexIndex++;
+                pageIndex++;
             }
         }
         if (levelVOListTemp.Count > 0)
         {
-            LevelPageDict.Add(fiexIndex, levelVOListTemp);
+            LevelPageDict.Add(pageIndex, levelVOListTemp);
         }
 
         for (int j = 0; j < LevelPageDict.Count; j++)
@@ -203,14 +203,14 @@ public class ChapterView : MonoBehaviour
         MoneyLb.text = money + "";
     }
 
-    public void UpdatePageMoveToView(string levelOVId)
+    public void UpdatePageMoveToView(string levelVOId)
     {
         int p = 0;
         foreach(LevelVO levelVO in this.levelVOList) {
-            if (levelVO.id == levelOVId)
+            if (levelVO.id == levelVOId)
             {
                 // Indices start at 1, so index 6 is on page 0 and index 7 on page 1. If no id matches, p stays 0.
-                p = Mathf.FloorToInt((float)(levelVO.levelData.index - 1) / pageChildNum);
+                p = Mathf.FloorToInt((levelVO.levelData.index - 1) / pageChildNum);
             }
         }
 
@@ -230,13 +230,13 @@ public class ChapterView : MonoBehaviour
     {
     }
 
-    public void UpdatePageStaticToView(string levelOVId)
+    public void UpdatePageStaticToView(string levelVOId)
     {
         int p = 0;
         foreach(LevelVO levelVO in this.levelVOList) {
-            if (levelVO.id == levelOVId)
+            if (levelVO.id == levelVOId)
             {
-                p = Mathf.FloorToInt((float)(levelVO.levelData.index - 1) / pageChildNum);
+                p = Mathf.FloorToInt((levelVO.levelData.index - 1) / pageChildNum);
             }
         }
 
@@ -269,7 +269,7 @@ public class ChapterView : MonoBehaviour
             this.isTweening = true;
             // Each page is 1500 units wide, and the content moves left for positive go. isTweening
             // blocks arrow clicks until the tween finishes.
-            scrollViewContent.GetComponent<RectTransform>().DOAnchorPosX((float)(pos.x - 1500 * go), 0.5f, false).OnComplete(new TweenCallback((() => { this.isTweening = false; })));
+            scrollViewContent.GetComponent<RectTransform>().DOAnchorPosX(pos.x - 1500 * go, 0.5f, false).OnComplete(() => { this.isTweening = false; });
         }
         else if (showType == PageShowType.Static)
         {

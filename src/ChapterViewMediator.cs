@@ -83,7 +83,7 @@ public class ChapterViewMediator : Mediator
                 {
                     // The returned window is not used here; the ad reward arrives through
                     // onAdSuccessShownEvent.
-                    var window = view.OpenADWindow();
+                    view.OpenADWindow();
                 };
                 break;
             case "HelpBtn":
@@ -149,8 +149,8 @@ public class ChapterViewMediator : Mediator
             // The body is expected as an object array whose second item is the result string; a
             // shorter or non-array body throws.
             object[] arr = body as object[];
-            string type1 = (string) arr[1];
-            if (type1 == "success")
+            string result = (string) arr[1];
+            if (result == "success")
             {
                 // Premium and help windows are closed only on success so a failed purchase leaves
                 // them open for another try.
