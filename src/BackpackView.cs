@@ -92,7 +92,7 @@ public class BackpackView : MonoBehaviour
 			// On the canvas, the centre-relative point from UIWorldToScreenPoint is a valid local
 			// target.
 			rewardItem.transform.SetParent (DisplayManager.canvas.transform);
-			float rewardScale = Component.Util.AdapterSize (rewardItem.transform as RectTransform, 128f);
+			float rewardScale = Component.Util.AdapterSize (rewardItem.transform as RectTransform, UIConfig.ITEM_SIZE);
 			rewardItem.transform.localScale = new Vector3 (rewardScale, rewardScale, rewardScale);
                 
 			Tweener tweener = rewardItem.transform.DOLocalMove (GameLib.Util.UIWorldToScreenPoint (itemTargetSlot.transform), 0.8f);
@@ -244,7 +244,7 @@ public class BackpackView : MonoBehaviour
 				itemIcon.GetComponent<Image> ().sprite = itemIconRes;
 				itemIcon.GetComponent<Image> ().SetNativeSize ();
 
-				float iconScale = Component.Util.AdapterSize (itemIcon.transform as RectTransform, 128f);
+				float iconScale = Component.Util.AdapterSize (itemIcon.transform as RectTransform, UIConfig.ITEM_SIZE);
 				itemIcon.transform.localScale = new Vector3 (iconScale, iconScale, iconScale);
 
 				itemNumLb.gameObject.SetActive (true);

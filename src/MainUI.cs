@@ -161,20 +161,20 @@ public class MainUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Recharge type 2 toggles GaoShouBtn, 5 toggles HelpBtn and 4 toggles BuyADBtn together with
+    /// GaoShou toggles GaoShouBtn, GongLue toggles HelpBtn and Jump toggles BuyADBtn together with
     /// the SDK banner; any other type does nothing.
     /// </summary>
     public void ShowBuyBtn(RechargeData rechargeData, bool value)
     {
         switch (rechargeData.type)
         {
-            case 2:
+            case (int)RechargeType.GaoShou:
                 GaoShouBtn.gameObject.SetActive(value);
                 break;
-            case 5:
+            case (int)RechargeType.GongLue:
                 HelpBtn.gameObject.SetActive(value);
                 break;
-            case 4:
+            case (int)RechargeType.Jump:
                 BuyADBtn.gameObject.SetActive(value);
 				// The placeholder stays hidden either way, since the banner itself is shown by the
 				// SDK.
@@ -198,9 +198,9 @@ public class MainUI : MonoBehaviour
         // touches the screen top.
         m_topBar.localPosition = new Vector2(0, DisplayManager.cy - (m_topBar.sizeDelta.y / 2));
 
-        m_leftPanel.localPosition = new Vector2(-DisplayManager.cx + ((m_leftPanel as RectTransform).sizeDelta.x / 2), 0);
+        m_leftPanel.localPosition = new Vector2(-DisplayManager.cx + (m_leftPanel.sizeDelta.x / 2), 0);
 
-        m_rightPanel.localPosition = new Vector2(DisplayManager.cx - ((m_rightPanel as RectTransform).sizeDelta.x / 2), 0);
+        m_rightPanel.localPosition = new Vector2(DisplayManager.cx - (m_rightPanel.sizeDelta.x / 2), 0);
 
         m_BottomBar.localPosition = new Vector2(0, -DisplayManager.cy + (m_BottomBar.sizeDelta.y / 2));
 

@@ -35,8 +35,8 @@ public class RewardWindow : BaseWindow
 
         m_rewardItem.transform.SetParent(this.gameObject.transform.FindChild("ItemPanel").transform);
         m_rewardItem.transform.localPosition = Vector3.zero;
-        // AdapterSize returns a scale factor for fitting the native-size image to 128.
-        float imageSize = Util.AdapterSize(m_rewardItem.transform as RectTransform, 128);
+        // AdapterSize returns a scale factor for fitting the native-size image to ITEM_SIZE.
+        float imageSize = Util.AdapterSize(m_rewardItem.transform as RectTransform, UIConfig.ITEM_SIZE);
         m_rewardItem.transform.localScale = new Vector3(imageSize, imageSize, imageSize);
 
         this.gameObject.transform.FindChild("NameLb").GetComponent<Text>().text = "获得<color=#ffa500ff>" + itemVO.itemData.name + "</color>";
