@@ -44,17 +44,17 @@ public class ChoiceBar : MonoBehaviour
 
         {
 
-            var listerner = item.gameObject.AddComponent<UIEventListener>();
+            var listener = item.gameObject.AddComponent<UIEventListener>();
 
             // All three handlers are called without null checks, so each must be set before the
             // first pointer event.
-            listerner.OnClick += delegate (GameObject go){
+            listener.OnClick += delegate (GameObject go){
 
                 onClickHandler(go);
 
             };
 
-            listerner.OnMouseEnter += delegate (GameObject go)
+            listener.OnMouseEnter += delegate (GameObject go)
 
             {
 
@@ -62,7 +62,7 @@ public class ChoiceBar : MonoBehaviour
 
             };
 
-            listerner.OnMouseExit += delegate (GameObject go)
+            listener.OnMouseExit += delegate (GameObject go)
 
             {
 

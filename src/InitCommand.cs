@@ -36,8 +36,6 @@ public class InitCommand : SimpleCommand
 
 
             SendNotification("ENTER_SPLASH_VIEW_N");
-
-            var cp = Facade.RetrieveProxy("ChapterProxy") as ChapterProxy;
         }
     }
 }

@@ -82,10 +82,10 @@ public class LevelHintWindow : NormalWindow {
 	private void UpdateMsgPanel(int index){
 		// When the hint is still locked, the buy buttons are shown in place of the hint text. The
 		// index also picks the cost image from costImageArr, so it must stay within 0..2.
-		bool unlock = levelVO.hintArr [index] == 0;
-		MoneyBtn.gameObject.SetActive (unlock);
-		HelpBtn.gameObject.SetActive (unlock);
-		HintLb.gameObject.SetActive (!unlock);
+		bool locked = levelVO.hintArr [index] == 0;
+		MoneyBtn.gameObject.SetActive (locked);
+		HelpBtn.gameObject.SetActive (locked);
+		HintLb.gameObject.SetActive (!locked);
 		
 		HintLb.text = levelVO.levelData.hintTexts[index];
 		MoneyBtn.transform.FindChild ("Gold").GetComponent<Image> ().sprite = Resources.Load<Sprite> (PATH + costImageArr[index]);

@@ -93,7 +93,7 @@ public class LoginView : MonoBehaviour {
 		// the 360 degree target is not treated as 0.
 		m_Guang.DOLocalRotate (new Vector3(0, 0, 360), 3, RotateMode.FastBeyond360).SetLoops (-1);
 		
-		ShowWinShou (isXinShouCanRecharge);
+		ShowXinShou (isXinShouCanRecharge);
 		
 		gameObject.transform.FindChild ("VersionLb").GetComponent<Text> ().text = "v0.3.4.19";
 		SDKManager.instance.ShowVersionView ();
@@ -123,7 +123,7 @@ public class LoginView : MonoBehaviour {
 		}
 	}
 	
-	public void ShowWinShou(bool value){
+	public void ShowXinShou(bool value){
 		m_XinShouBtn.gameObject.SetActive (value);
 		m_Guang.gameObject.SetActive (value);
 	}

@@ -91,7 +91,7 @@ public class LoginViewMediator : Mediator
             {
                 view.xinShouWindow.Dispose();
                 view.xinShouWindow = null;
-                view.ShowWinShou(false);
+                view.ShowXinShou(false);
             }
         }
         else if (name == LevelViewMediator.NO_NEXT_LEVEL_N)

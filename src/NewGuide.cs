@@ -14,7 +14,7 @@ public class NewGuide : MonoBehaviour
 
     public delegate void OnBtnClickDelegate(GameObject go);
     public OnBtnClickDelegate onBtnClickEvent;
-    private Animator m_NewGuildAnimator;
+    private Animator m_NewGuideAnimator;
 
     public delegate void OnEventHandler(GameObject go);
     public event OnEventHandler onClickHandler;
@@ -32,7 +32,7 @@ public class NewGuide : MonoBehaviour
         m_Arrow = transform.FindChild("Arrow2").gameObject;
         m_GoldTip = transform.FindChild("GoldTip2").gameObject;
 
-        m_NewGuildAnimator = transform.GetComponent<Animator>();
+        m_NewGuideAnimator = transform.GetComponent<Animator>();
 
         m_tryBtn.gameObject.SetActive(false);
         m_reViewBtn.gameObject.SetActive(false);
@@ -69,7 +69,7 @@ public class NewGuide : MonoBehaviour
         m_Arrow.SetActive(false);
         m_GoldTip.SetActive(false);
         // Clearing ReStart lets the animator replay once the review button sets it true again.
-        m_NewGuildAnimator.SetBool("ReStart", false);
+        m_NewGuideAnimator.SetBool("ReStart", false);
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ public class NewGuide : MonoBehaviour
         switch (sender.name)
         {
             case "ReViewBtn":
-                m_NewGuildAnimator.SetBool("ReStart", true);
+                m_NewGuideAnimator.SetBool("ReStart", true);
                 break;
             case "TryBtn":
                 // onBtnClickEvent is not null-checked, so a pressed try button with no handler

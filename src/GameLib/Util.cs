@@ -48,9 +48,8 @@ namespace GameLib
 			return (int)Math.Round ((TimeStart - TimeStop).TotalSeconds);
 		}
 
-		public static DateTime getTime (string _time)
+		public static DateTime getTime (string time)
 		{
-			var time = _time;
 			// unix时间戳 需要.ToLocalTime把utc转到当地时间
 			DateTime time1 = TimeZone.CurrentTimeZone.ToLocalTime (new DateTime (1970, 1, 1));
 			// Seven appended zeros turn seconds into 100 ns ticks, so "60" becomes 600000000
