@@ -10,7 +10,7 @@ using System.Collections.Generic;
 /// </summary>
 public class L000000 : BaseLogic
 {
-    public NewGuide newGuid;
+    public NewGuide newGuide;
 
     private GameObject m_Player;
     private GameObject m_Xsd;
@@ -28,11 +28,11 @@ public class L000000 : BaseLogic
     {
         Init();
         //赋值引导界面
-        newGuid = GameManager.instance.Instantiate((GameObject)Resources.Load("UI/Level/NewGuide/NewGuidePanel"), mainUI.transform, true).GetComponent<NewGuide>();
+        newGuide = GameManager.instance.Instantiate((GameObject)Resources.Load("UI/Level/NewGuide/NewGuidePanel"), mainUI.transform, true).GetComponent<NewGuide>();
         // StartTry only opens play after the fade-out completes, so taps on the cover during the
         // 0.5 s fade are ignored.
-        newGuid.onBtnClickEvent += StartTry;
-        StartCoroutine(NewGuidAnim());
+        newGuide.onBtnClickEvent += StartTry;
+        StartCoroutine(NewGuideAnim());
 
         m_Player = CreateTriggerObject("Player", true, null);
         m_Xsd = CreateTriggerObject("Xsd", false, null);
@@ -97,20 +97,20 @@ public class L000000 : BaseLogic
     }
 
 
-    IEnumerator NewGuidAnim()
+    IEnumerator NewGuideAnim()
     {
         // The panel fades in 1.5 s after start and takes another 1.5 s, so it is fully visible
         // about 3 s in.
         yield return new WaitForSeconds(1.5f);
-        newGuid.GetComponent<CanvasGroup>().DOFade(1, 1.5f);
+        newGuide.GetComponent<CanvasGroup>().DOFade(1, 1.5f);
 
     }
 
     void StartTry(GameObject go)
     {
-        newGuid.GetComponent<CanvasGroup>().DOFade(0, 0.5f).OnComplete(() =>
+        newGuide.GetComponent<CanvasGroup>().DOFade(0, 0.5f).OnComplete(() =>
         {
-            newGuid.gameObject.SetActive(false);
+            newGuide.gameObject.SetActive(false);
             m_StartToTry = true;
         });
     }

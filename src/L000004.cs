@@ -48,7 +48,7 @@ public class L000004 : BaseLogic
 	/// <summary>
 	/// 大人是否捡钱或主角是否扔钱
 	/// </summary>
-	bool m_FindWeekness;
+	bool m_FindWeakness;
 
 	/// <summary>
 	/// 钱袋是否被扔出
@@ -204,7 +204,7 @@ public class L000004 : BaseLogic
 		//单击群众--开始打架
 		else if (target == QunZhongArea)
 		{
-			if (!m_FindWeekness)
+			if (!m_FindWeakness)
 			{
 				StartCoroutine(DoEnemyHitPlayer("在打架时，切记不得分心，更不得东张西望，你瞧，又东张西望，该打！"));
 			}
@@ -212,7 +212,7 @@ public class L000004 : BaseLogic
 		//单击大人--开始打架
 		else if (target == m_Enemy)
 		{
-			if (!m_FindWeekness)
+			if (!m_FindWeakness)
 			{
 				// After the bag has been dropped and the bully is back, tapping him loses with a
 				// different line from the tap before any drop.
@@ -298,7 +298,7 @@ public class L000004 : BaseLogic
 	{
 		// While this is true, tapping the bully or the crowd does nothing and an attack wins. The
 		// window runs from the bag tap for 0.5 + 1 + 0.3 + 1 = 2.8 seconds and closes at the end.
-		m_FindWeekness = true;
+		m_FindWeakness = true;
 		m_QianDai.SetActive(true);
 		m_QianDai.transform.DOLocalMove(new Vector3(0.73f, -2.15f, -4), 0.5f);
 		yield return new WaitForSeconds(0.5f);
@@ -324,7 +324,7 @@ public class L000004 : BaseLogic
 		yield return new WaitForSeconds(1f);
 		m_Enemy.transform.localScale = new Vector3(1, 1, 1);
 		m_QianDai.SetActive(false);
-		m_FindWeekness = false;
+		m_FindWeakness = false;
 	}
 
 	/// <summary>
@@ -403,7 +403,7 @@ public class L000004 : BaseLogic
 		m_Player.transform.DOLocalMove(new Vector3(m_Enemy.transform.localPosition.x, posPlayer.y, posPlayer.z), 0.8f).SetEase(Ease.InBack);
 		yield return new WaitForSeconds(0.8f);
 		//大人弱点没有被发现 主角被打飞
-		if (!m_FindWeekness)
+		if (!m_FindWeakness)
 		{
 			m_Enemy.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(resPath + "Texture/Enemy/xiaopangquanji");
 			CameraShake();
@@ -469,7 +469,7 @@ public class L000004 : BaseLogic
 			// the walk toward or away from the bag.
 			m_Enemy.transform.DOKill();
 			// Only the win branch stops the pick-up coroutine; otherwise it would carry on, move
-			// the bully back and clear m_FindWeekness after the win.
+			// the bully back and clear m_FindWeakness after the win.
 			StopCoroutine(enemyPickUpMoney);
 			CameraShake();
 			var hitBAM = GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "HitBAM"));

@@ -201,7 +201,7 @@ public class L000006 : BaseLogic
     /// <summary>
     /// 用石头砸第一个敌人
     /// </summary>
-    public void ThorwStoneToEnemy( )
+    public void ThrowStoneToEnemy( )
     {
         levelState = LevelState.progress;
         StartCoroutine(DoThrowStone());
@@ -235,7 +235,7 @@ public class L000006 : BaseLogic
     /// <summary>
     /// 用石头砸第二个敌人
     /// </summary>
-    public void ThorwStoneToEnemy2( )
+    public void ThrowStoneToEnemy2( )
     {
         levelState = LevelState.progress;
         StartCoroutine(DoThrowStone2());

@@ -27,11 +27,11 @@ public class L000013 : BaseLogic //购票队列
     public bool isChoiceUIShow;
     private float m_xiaoXinTime;
     private float m_daXinTime;
-    private bool m_isGongZiHight;
+    private bool m_isGongZiHigh;
     private int m_curXiaoXin;
     private int m_clickNum;
     private bool m_isStopGongZiGeTalk;
-    private Coroutine m_GongZiHightCoroutine;
+    private Coroutine m_GongZiHighCoroutine;
     private void Start()
     {
         // Init runs before the stages are built because the StageA constructor already reads
@@ -127,31 +127,31 @@ public class L000013 : BaseLogic //购票队列
         //先随机给A组每排路过的添加角色
         for (int i = 0; i < m_StageA.RowA.Max - 2; i++)
         {
-            m_StageA.RowA.JoinTheLine(RamdomGetPasser("rowA"));
+            m_StageA.RowA.JoinTheLine(RandomGetPasser("rowA"));
         }
         for (int i = 0; i < m_StageA.RowB.Max - 2; i++)
         {
-            m_StageA.RowB.JoinTheLine(RamdomGetPasser("rowB"));
+            m_StageA.RowB.JoinTheLine(RandomGetPasser("rowB"));
         }
 
     }
 
-    public LevelLogic.Passer RamdomGetPasser(string str)
+    public LevelLogic.Passer RandomGetPasser(string str)
     {
-        LevelLogic.Passer psaaer = null;
+        LevelLogic.Passer passer = null;
         if (str == "rowA")
         {
             // Returns null when the cache has no Passer children, so JoinTheLine must cope with a
             // null passer.
             if (m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>().Length > 0)
-                psaaer = m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>().Length)];
+                passer = m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>().Length)];
         }
         else if (str == "rowB")
         {
             if (m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>().Length > 0)
-                psaaer = m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>().Length)];
+                passer = m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>().Length)];
         }
-        return psaaer;
+        return passer;
     }
 
     #region 插队队伍事件
@@ -380,7 +380,7 @@ public class L000013 : BaseLogic //购票队列
     #region 公子哥聊天和点击切换场景
     public void GongZiGeTalk()
     {
-        if (!m_isGongZiHight)
+        if (!m_isGongZiHigh)
         {
             m_StageA.GongZiGe.transform.FindChild("gongzige").gameObject.SetActive(true);
             m_StageA.GongZiGe.transform.FindChild("fndgzg").gameObject.SetActive(false);
@@ -393,8 +393,8 @@ public class L000013 : BaseLogic //购票队列
             // which clicking him pays off, and the count resets.
             if (m_curXiaoXin == 3)
             {
-                m_isGongZiHight = true;
-                m_GongZiHightCoroutine = StartCoroutine(GongZiGeHigh());
+                m_isGongZiHigh = true;
+                m_GongZiHighCoroutine = StartCoroutine(GongZiGeHigh());
                 m_curXiaoXin = 0;
             }
         }
@@ -424,7 +424,7 @@ public class L000013 : BaseLogic //购票队列
         yield return new WaitForSeconds(0.3f);
         m_StageA.GongZiGeQiPao_1.SetActive(true);
         m_StageA.GongZiGe.transform.FindChild("gongzige").gameObject.SetActive(true);
-        m_isGongZiHight = false;
+        m_isGongZiHigh = false;
     }
 
     public void StopGongZiGeTalk()
@@ -434,10 +434,10 @@ public class L000013 : BaseLogic //购票队列
         if (!m_isStopGongZiGeTalk)
         {
             m_isStopGongZiGeTalk = true;
-            m_isGongZiHight = false;
-            if (m_GongZiHightCoroutine != null)
+            m_isGongZiHigh = false;
+            if (m_GongZiHighCoroutine != null)
             {
-                StopCoroutine(m_GongZiHightCoroutine);
+                StopCoroutine(m_GongZiHighCoroutine);
             }
             // m_clickNum is never reset, so a second badly timed click loses the level.
             m_clickNum++;
@@ -553,16 +553,16 @@ public class L000013 : BaseLogic //购票队列
             {
                 m_rowAtime = 0;
                 m_StageA.RowA.LeaveTheLine();
-                m_StageA.RowA.JoinTheLine(RamdomGetPasser("rowA"));
+                m_StageA.RowA.JoinTheLine(RandomGetPasser("rowA"));
             }
             if (m_rowBtime >= 3 && !m_isRowBPause)
             {
                 m_rowBtime = 0;
                 m_StageA.RowB.LeaveTheLine();
-                m_StageA.RowB.JoinTheLine(RamdomGetPasser("rowB"));
+                m_StageA.RowB.JoinTheLine(RandomGetPasser("rowB"));
             }
 
-            if (m_xiaoXinTime >= 3 && !m_isStopGongZiGeTalk && !m_isGongZiHight)
+            if (m_xiaoXinTime >= 3 && !m_isStopGongZiGeTalk && !m_isGongZiHigh)
             {
                 m_xiaoXinTime = 0;
                 GongZiGeTalk();

@@ -17,7 +17,7 @@ public class L000014 : BaseLogic
     private bool m_IsShiDiGetQingWa;
     private bool m_IsGetFrog;
     private int m_CurPlayerThrowNumber;
-    private int m_ShiFuRamdomAttackBackNum;
+    private int m_ShiFuRandomAttackBackNum;
     private bool m_isKillQingWa;
     private bool m_isShiFuFanJi;
     private Vector3 m_PlayerAnQiOriginPoint = new Vector3(2.55f,0.62f,-5f);
@@ -58,7 +58,7 @@ public class L000014 : BaseLogic
         m_QingWa = CreateTriggerObject("qingwa");
 
         // The int overload excludes the upper bound, so ShiFu hits back on throw 2, 3, 4 or 5.
-        m_ShiFuRamdomAttackBackNum = Random.Range(2, 6);
+        m_ShiFuRandomAttackBackNum = Random.Range(2, 6);
     }
 
 
@@ -231,7 +231,7 @@ public class L000014 : BaseLogic
                     StartCoroutine(XiaoShiDiFaFeng());
                 }
                 // The check uses == so the counterattack happens once, on the chosen throw.
-                if(m_CurPlayerThrowNumber == m_ShiFuRamdomAttackBackNum)
+                if(m_CurPlayerThrowNumber == m_ShiFuRandomAttackBackNum)
                 {
                     StartCoroutine(ShiFuFanJi());
                 }

@@ -161,13 +161,13 @@ namespace L000006Stage
                 {
                     flag = true;
                     SoundManager.instance.PlaySound("sfx/Sound/L000006/投掷石头的声音");
-                    l000006.ThorwStoneToEnemy();
+                    l000006.ThrowStoneToEnemy();
                 }
                 else if (colliderList.Contains(Enemy2) && dragTarget.GetComponent<UIDragItem>().itemVO.itemId == "B006001")
                 {
                     flag = true;
                     SoundManager.instance.PlaySound("sfx/Sound/L000006/投掷石头的声音");
-                    l000006.ThorwStoneToEnemy2();
+                    l000006.ThrowStoneToEnemy2();
                 }
             }
 

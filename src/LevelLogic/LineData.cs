@@ -23,18 +23,18 @@ namespace LevelLogic
         public List<Passer> PasserList = new List<Passer>();
 
         //队列中人坐标集合
-        private Vector3[] _passerPostList;
+        private Vector3[] _passerPosList;
 
         //队列中人坐标集合public
         public Vector3[] passerPosList
         {
             set
             {
-                _passerPostList = value;
+                _passerPosList = value;
             }
             get
             {
-                return _passerPostList;
+                return _passerPosList;
             }
         }
 
