@@ -239,15 +239,13 @@ public class L000001 : BaseLogic
 
         float r = 3;
 
-        // Both angles are the same value in radians, starting at 180° and stepping −20°. Fire 0
-        // sits at (−3, 0), and fire 9 at 0° sits at (3, 0), which places the fires on an upper
-        // semicircle of radius 3.
-        float sin = (180 - 20 * m_curFire) * Mathf.PI / 180;
-        float cos = (180 - 20 * m_curFire) * Mathf.PI / 180;
+        // The angle in radians starts at 180° and steps −20°. Fire 0 sits at (−3, 0), and fire 9
+        // at 0° sits at (3, 0), which places the fires on an upper semicircle of radius 3.
+        float angle = (180 - 20 * m_curFire) * Mathf.PI / 180;
 
-        float x = r * Mathf.Cos(cos);
+        float x = r * Mathf.Cos(angle);
 
-        float y = r * Mathf.Sin(sin);
+        float y = r * Mathf.Sin(angle);
 
         instance.transform.localPosition = new Vector3(x, y, 0);
 

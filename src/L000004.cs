@@ -133,8 +133,8 @@ public class L000004 : BaseLogic
         base.Init();
 
         var bg = CreateTriggerObject("Bg", false).transform;
-        Sprite[] array = Resources.LoadAll<Sprite>("Level/Common/Texture/Bg_" + levelData.id);
-        DrawTiledTexture(array, bg);
+        Sprite[] bgSpriteArr = Resources.LoadAll<Sprite>("Level/Common/Texture/Bg_" + levelData.id);
+        DrawTiledTexture(bgSpriteArr, bg);
 
         m_Player = CreateTriggerObject("Player");
 		m_PlayerWeapon = m_Player.transform.FindChild("Weapon");
@@ -336,7 +336,6 @@ public class L000004 : BaseLogic
 		// because the sequence always ends in LevelFinish.
 		levelState = LevelState.progress;
 		Vector3 posPlayer = m_Player.transform.localPosition;
-		Vector3 pos = m_Enemy.transform.localPosition;
 		SoundManager.instance.PlaySound("sfx/Sound/L000004/快速移动的声音", false);
 		m_Enemy.transform.DOLocalMoveX(-2.7f, 0.5f);
 		yield return new WaitForSeconds(0.5f);
@@ -382,12 +381,12 @@ public class L000004 : BaseLogic
 	{
 		// Throws KeyNotFoundException for an id missing from weaponPosDic. OnItemDragEnded only
 		// passes the three ids filled in Start.
-		float[] array = weaponPosDic[itemVO.itemId];
+		float[] cfgVec = weaponPosDic[itemVO.itemId];
 		m_PlayerWeapon.SetParent(m_Player.transform);
 		m_PlayerWeapon.gameObject.SetActive(true);
 		m_PlayerWeapon.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(itemVO.itemData.imagePath);
-		m_PlayerWeapon.localPosition = new Vector3(array[0], array[1], array[2]);
-		m_PlayerWeapon.localRotation = Quaternion.Euler(new Vector3(0, 0, array[3]));
+		m_PlayerWeapon.localPosition = new Vector3(cfgVec[0], cfgVec[1], cfgVec[2]);
+		m_PlayerWeapon.localRotation = Quaternion.Euler(new Vector3(0, 0, cfgVec[3]));
 		StartCoroutine(DoAttack());
 	}
 	/// <summary>

@@ -44,8 +44,8 @@ public class L000005 : BaseLogic
         Init();
 
         Transform bg = CreateTriggerObject("Bg", false).transform;
-        Sprite[] stitles = Resources.LoadAll<Sprite>("Level/Common/Texture/Bg_L000004");
-        DrawTiledTexture(stitles, bg);
+        Sprite[] bgSpriteArr = Resources.LoadAll<Sprite>("Level/Common/Texture/Bg_L000004");
+        DrawTiledTexture(bgSpriteArr, bg);
 
         m_Player = CreateTriggerObject("Player");
         m_PlayerWeapon = m_Player.transform.FindChild("Weapon");
@@ -101,7 +101,6 @@ public class L000005 : BaseLogic
         weaponPosDic["Weapon21"] = new float[5] { 1.06f, 1f, -0.1f, -66.107f, 1 };
         weaponPosDic["Weapon31"] = new float[5] { 1.3f, 1f, -0.1f, -66.107f, 1 };
 
-        Vector3 cloudPos = m_Cloud.localPosition;
         // The cloud's trip over 15 seconds is the level's timer for the winning window checked in
         // DoAttack. Changing the 7.75 target or the 15 second duration moves that window.
         m_Cloud.DOLocalMoveX(7.75f, 15f).SetEase(Ease.Linear);
@@ -186,7 +185,6 @@ public class L000005 : BaseLogic
         // the attack on the same level state.
         levelState = LevelState.progress;
         Vector3 posPlayer = m_Player.transform.localPosition;
-        Vector3 pos = m_Enemy.transform.localPosition;
         AudioSource moveAudio = SoundManager.instance.PlaySound("sfx/Sound/L000005/人物移动的跑步声", true);
         // Turning off the Animator stops it from replacing the punch sprite set below with the
         // NormalWalk animation.

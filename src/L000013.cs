@@ -136,17 +136,17 @@ public class L000013 : BaseLogic //购票队列
 
     }
 
-    public LevelLogic.Passer RandomGetPasser(string str)
+    public LevelLogic.Passer RandomGetPasser(string rowName)
     {
         LevelLogic.Passer passer = null;
-        if (str == "rowA")
+        if (rowName == "rowA")
         {
             // Returns null when the cache has no Passer children, so JoinTheLine must cope with a
             // null passer.
             if (m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>().Length > 0)
                 passer = m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserA.GetComponentsInChildren<LevelLogic.Passer>().Length)];
         }
-        else if (str == "rowB")
+        else if (rowName == "rowB")
         {
             if (m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>().Length > 0)
                 passer = m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>()[UnityEngine.Random.Range(0, m_StageA.CaChePasserB.GetComponentsInChildren<LevelLogic.Passer>().Length)];
@@ -220,43 +220,42 @@ public class L000013 : BaseLogic //购票队列
     }
 
     /// <summary>
-    /// The return value is inverted relative to the local name: false for the player, who stops the
-    /// row at the counter; true for anyone else, who leaves while the clerk calls the next
-    /// customer.
+    /// Returns false for the player, who stops the row at the counter; true for anyone else, who
+    /// leaves while the clerk calls the next customer.
     /// </summary>
     public bool LeaveRowACheck(LevelLogic.Passer passer, GameObject rowGo)
     {
-        bool isMan = false;
+        bool canLeave = false;
         if (passer.IsMan)
         {
             m_isRowAPause = true;
-            isMan = false;
+            canLeave = false;
         }
         else
         {
             //火计吆喝
             StartCoroutine(DoHuoJiJiaoHao(m_StageA.HuoJi_1, "下一位！请给我你的银票"));
-            isMan = true;
+            canLeave = true;
 
         }
-        return isMan;
+        return canLeave;
 
     }
 
     public bool LeaveRowBCheck(LevelLogic.Passer passer, GameObject rowGo)
     {
-        bool isMan = false;
+        bool canLeave = false;
         if (passer.IsMan)
         {
             m_isRowBPause = true;
-            isMan = false;
+            canLeave = false;
         }
         else
         {
             StartCoroutine(DoHuoJiJiaoHao(m_StageA.HuoJi_2, "下一位！请给我你要兑换的银票"));
-            isMan = true;
+            canLeave = true;
         }
-        return isMan;
+        return canLeave;
     }
 
     IEnumerator DoHuoJiJiaoHao(GameObject zhanggui, string content)
@@ -267,7 +266,7 @@ public class L000013 : BaseLogic //购票队列
 
     public bool InsertRowCheck(LevelLogic.Passer passer, GameObject rowGo)
     {
-        bool isMan = false;
+        bool result = false;
         // Only the "dama" passer reacts to being cut in front of; she freezes her row and ends the
         // level as lost. The method always returns false.
         if (passer.IsDaMa)
@@ -282,7 +281,7 @@ public class L000013 : BaseLogic //购票队列
             }
             LevelFinish(false, "赶插我队？不是找事吗？看老娘碰瓷给你看，我倒，喂110吗？我被人推倒了，要亲亲才能起来。", 1.5f);
         }
-        return isMan;
+        return result;
     }
     #endregion
 
@@ -542,11 +541,11 @@ public class L000013 : BaseLogic //购票队列
         // Queues and the master's talk run only while playing in StageA; in StageB they freeze.
         if (levelState == LevelState.PLAY && m_curStageName == "StageA")
         {
-            float temp = Time.deltaTime;
-            m_rowAtime += temp * m_timeSpeed;
-            m_rowBtime += temp * m_timeSpeed;
-            m_xiaoXinTime += temp * m_timeSpeed;
-            m_daXinTime += temp * m_timeSpeed;
+            float deltaTime = Time.deltaTime;
+            m_rowAtime += deltaTime * m_timeSpeed;
+            m_rowBtime += deltaTime * m_timeSpeed;
+            m_xiaoXinTime += deltaTime * m_timeSpeed;
+            m_daXinTime += deltaTime * m_timeSpeed;
             // Every 3s an unpaused row lets its head leave and pulls a random cached passer onto
             // the tail; m_timeSpeed scales this.
             if (m_rowAtime >= 3 && !m_isRowAPause)

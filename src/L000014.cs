@@ -28,8 +28,8 @@ public class L000014 : BaseLogic
         Init();
         //bg
         GameObject bg = CreateTriggerObject("Bg");
-        Sprite[] newImgs2 = Resources.LoadAll<Sprite>("Level/Common/Texture/" + "Bg_" + levelData.id);
-        DrawTiledTexture(newImgs2, bg.transform);
+        Sprite[] bgSpriteArr = Resources.LoadAll<Sprite>("Level/Common/Texture/" + "Bg_" + levelData.id);
+        DrawTiledTexture(bgSpriteArr, bg.transform);
 
         m_Player = CreateTriggerObject("Player", true);
         m_ShiFu = CreateTriggerObject("ShiFu", true);
