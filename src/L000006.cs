@@ -124,7 +124,7 @@ public class L000006 : BaseLogic
     {
         // Parent is null, so this purse sits at scene root and is not cleared with the Effect
         // children when the scene changes. It is only hidden at the end.
-        GameObject qianBao = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "QianBao"), null);
+        GameObject qianBao = GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "QianBao"), null);
         qianBao.transform.localPosition = new Vector3(0.7f, -2.76f, -2f);
 
         Transform enemy1 = m_StageA.Enemy1.transform;
@@ -157,7 +157,7 @@ public class L000006 : BaseLogic
             CameraShake();
 
             //碰触出现的特效
-            GameObject hitBAm = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
+            GameObject hitBAm = GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
             // Parented under Effect so the curStageName setter can remove these when the scene
             // switches.
             hitBAm.transform.SetParent(m_StageA.gameObject.transform.FindChild("Effect").transform);
@@ -210,7 +210,7 @@ public class L000006 : BaseLogic
     IEnumerator DoThrowStone( )
     {
         //创建石头
-        GameObject stone = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "Stone"), null);
+        GameObject stone = GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "Stone"), null);
         stone.transform.SetParent(m_StageA.gameObject.transform);
         stone.transform.localPosition = new Vector3(-7.33f, -0.04f, -4f);
         stone.transform.DOLocalMove(new Vector3(-2.88f, -1.27f, -4f), 0.5f).SetEase(Ease.Linear);
@@ -225,7 +225,7 @@ public class L000006 : BaseLogic
         CameraShake();
 
         //碰触出现的特效
-        GameObject hitBAm = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
+        GameObject hitBAm = GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
         hitBAm.transform.SetParent(m_StageA.gameObject.transform);
         hitBAm.transform.localPosition = new Vector3(-2.88f, -1.27f, -5f);
         // Hitting the first guard always ends in failure, through his attack.
@@ -244,7 +244,7 @@ public class L000006 : BaseLogic
     IEnumerator DoThrowStone2()
     {
         //创建石头
-        GameObject stone = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "Stone"), null);
+        GameObject stone = GameManager.instance.Instantiate(Resources.Load<GameObject>(resPath + "Stone"), null);
         stone.transform.SetParent(m_StageA.gameObject.transform);
         stone.transform.localPosition = new Vector3(-7.33f, -0.04f, -4f);
         stone.transform.DOLocalMove(new Vector3(4.78f, -2.15f, -4f), 0.5f).SetEase(Ease.Linear);
@@ -257,7 +257,7 @@ public class L000006 : BaseLogic
         CameraShake();
 
         //碰触出现的特效
-        GameObject hitBAm = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
+        GameObject hitBAm = GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
         hitBAm.transform.SetParent(m_StageA.gameObject.transform);
         hitBAm.transform.localPosition = new Vector3(4.78f, -2.15f, -5f);
         // Hitting the second guard always ends in failure, through his own attack.
@@ -299,7 +299,7 @@ public class L000006 : BaseLogic
         CameraShake();
 
         //碰触出现的特效
-        GameObject hitBAm = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
+        GameObject hitBAm = GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
         hitBAm.transform.SetParent(m_StageA.gameObject.transform);
         hitBAm.transform.localPosition = new Vector3(-7.46f, 1.15f, -5f);
 
@@ -323,7 +323,7 @@ public class L000006 : BaseLogic
         CameraShake();
 
         //碰触出现的特效
-        GameObject hitBAm = (GameObject)GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
+        GameObject hitBAm = GameManager.instance.Instantiate(Resources.Load<GameObject>("Level/Common/Effect/HitBAM"), null);
         hitBAm.transform.SetParent(m_StageA.gameObject.transform);
         hitBAm.transform.localPosition = new Vector3(-7.46f, 1.15f, -5f);
 

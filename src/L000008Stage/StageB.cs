@@ -66,8 +66,7 @@ namespace L000008Stage
         {
             // No drop is handled here, so every drag in StageB falls through to the default
             // handling.
-            bool result = false;
-            return result;
+            return false;
         }
 
     }

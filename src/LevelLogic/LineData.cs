@@ -132,8 +132,6 @@ namespace LevelLogic
         //player队列前一个人员离开，刷新队列
         public void UpdatePlayerLeave(Passer player)
         {
-            // This value is never read afterwards.
-            int order = -1 * player.Order;
             player.transform.SetParent(this.transform.parent);
 
             PasserList.Remove(player);
