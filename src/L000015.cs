@@ -258,8 +258,8 @@ public class L000015 : BaseLogic
         SoundManager.instance.PlaySound("sfx/Sound/L000015/使用技能时的声音");
         yield return new WaitForSeconds (0.8f);
 		CameraShake ();
-		GameObject hitPOW = GameManager.instance.Instantiate(Resources.Load<GameObject> ("Level/Common/Effect/HitBAM"),null, true);
-		hitPOW.transform.SetParent (Effect.transform);
+		GameObject hitBAM = GameManager.instance.Instantiate(Resources.Load<GameObject> ("Level/Common/Effect/HitBAM"),null, true);
+		hitBAM.transform.SetParent (Effect.transform);
 		if (IsPlayerNowLose)
 		{
             SoundManager.instance.PlaySound("sfx/Sound/L000015/被击飞音效");

@@ -8,21 +8,21 @@ public class L000018 : BaseLogic
     private GameObject m_Player;
     private GameObject m_XiaoEr;
     private GameObject m_ZhangGui;
-    private GameObject m_Persion_1;
-    private GameObject m_Persion_2;
-    private GameObject m_Persion_3;
-    private GameObject m_Persion_4;
-    private GameObject m_Persion_5;
-    private GameObject m_Persion_6;
+    private GameObject m_Person_1;
+    private GameObject m_Person_2;
+    private GameObject m_Person_3;
+    private GameObject m_Person_4;
+    private GameObject m_Person_5;
+    private GameObject m_Person_6;
     private GameObject m_Wallet;
     private GameObject m_ChiFan;
     private GameObject m_ZhengChao;
     private GameObject m_ChenTu;
     private GameObject m_Fight;
 
-    string m_PersionSound = "sfx/Sound/L000018/喘气声";
+    string m_PersonSound = "sfx/Sound/L000018/喘气声";
 
-    List<GameObject> m_PersionList = new List<GameObject>();
+    List<GameObject> m_PersonList = new List<GameObject>();
 
     float m_ZhengChaoSpeed=0.2f;
 
@@ -52,12 +52,12 @@ public class L000018 : BaseLogic
         m_Player = CreateTriggerObject("Player", true);
         m_XiaoEr= CreateTriggerObject("XiaoEr", true);
         m_ZhangGui = CreateTriggerObject("ZhangGui");
-        m_Persion_1 = CreateTriggerObject("ZhengChao/jiroushazi", true);
-        m_Persion_2 = CreateTriggerObject("ZhengChao/xiangjiaonan", true);
-        m_Persion_3 = CreateTriggerObject("ZhengChao/dashetou", true);
-        m_Persion_4 = CreateTriggerObject("ZhengChao/huailaotou", true);
-        m_Persion_5 = CreateTriggerObject("ZhengChao/sipangzi", true);
-        m_Persion_6 = CreateTriggerObject("ZhengChao/zihainan", true);
+        m_Person_1 = CreateTriggerObject("ZhengChao/jiroushazi", true);
+        m_Person_2 = CreateTriggerObject("ZhengChao/xiangjiaonan", true);
+        m_Person_3 = CreateTriggerObject("ZhengChao/dashetou", true);
+        m_Person_4 = CreateTriggerObject("ZhengChao/huailaotou", true);
+        m_Person_5 = CreateTriggerObject("ZhengChao/sipangzi", true);
+        m_Person_6 = CreateTriggerObject("ZhengChao/zihainan", true);
         m_Wallet = CreateTriggerObject("Player/wallet");
         m_ChiFan = CreateTriggerObject("ChiFan");
         m_ZhengChao = CreateTriggerObject("ZhengChao");
@@ -65,12 +65,12 @@ public class L000018 : BaseLogic
         m_Fight = CreateTriggerObject("chentu/Fight");
 
 
-        m_PersionList.Add(m_Persion_1);
-        m_PersionList.Add(m_Persion_2);
-        m_PersionList.Add(m_Persion_3);
-        m_PersionList.Add(m_Persion_4);
-        m_PersionList.Add(m_Persion_5);
-        m_PersionList.Add(m_Persion_6);
+        m_PersonList.Add(m_Person_1);
+        m_PersonList.Add(m_Person_2);
+        m_PersonList.Add(m_Person_3);
+        m_PersonList.Add(m_Person_4);
+        m_PersonList.Add(m_Person_5);
+        m_PersonList.Add(m_Person_6);
 
 
         SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", true);
@@ -89,7 +89,7 @@ public class L000018 : BaseLogic
         }
         else
         {
-             foreach (var item in m_PersionList)
+             foreach (var item in m_PersonList)
              {
                  item.GetComponent<Animator>().speed = speed;
              }            
@@ -110,77 +110,77 @@ public class L000018 : BaseLogic
                 isGetMoney = true;
             }
         }
-        else if(target==m_Persion_1)
+        else if(target==m_Person_1)
         {
             // Switches between the panting and angry clips on every taunt; the shared field means
             // the order is kept across all six brawlers, not per brawler.
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018002", UITPTYPE.TALK, m_Persion_1.GetComponent<BoxCollider2D>(), "小样，比不上路边被狗洒过尿的口香糖",0,2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018002", UITPTYPE.TALK, m_Person_1.GetComponent<BoxCollider2D>(), "小样，比不上路边被狗洒过尿的口香糖",0,2);
             // Each taunt adds 0.2 to the clock rate, even when repeated on the same brawler; three
             // taunts give 0.5 + 0.6 = 1.1, so the limit comes in about 18 seconds.
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
             // Records each brawler only once, so taunting the same one again speeds up the clock
             // but does not move toward the three-taunt fight.
-            if (!m_ClickPerson.Contains(m_Persion_1))
-                m_ClickPerson.Add(m_Persion_1);
+            if (!m_ClickPerson.Contains(m_Person_1))
+                m_ClickPerson.Add(m_Person_1);
         }
-        else if (target == m_Persion_2)
+        else if (target == m_Person_2)
         {
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018003", UITPTYPE.TALK, m_Persion_2.GetComponent<BoxCollider2D>(), "是畏惧我了吗。你还不快滚蛋吗", 0, 2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018003", UITPTYPE.TALK, m_Person_2.GetComponent<BoxCollider2D>(), "是畏惧我了吗。你还不快滚蛋吗", 0, 2);
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
-            if (!m_ClickPerson.Contains(m_Persion_2))
-                m_ClickPerson.Add(m_Persion_2);
+            if (!m_ClickPerson.Contains(m_Person_2))
+                m_ClickPerson.Add(m_Person_2);
         }
-        else if (target == m_Persion_3)
+        else if (target == m_Person_3)
         {
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018004", UITPTYPE.TALK, m_Persion_3.GetComponent<BoxCollider2D>(), "那是你的脸？长的跟芝麻饼似的，满脸麻子",0,2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018004", UITPTYPE.TALK, m_Person_3.GetComponent<BoxCollider2D>(), "那是你的脸？长的跟芝麻饼似的，满脸麻子",0,2);
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
-            if (!m_ClickPerson.Contains(m_Persion_3))
-                m_ClickPerson.Add(m_Persion_3);
+            if (!m_ClickPerson.Contains(m_Person_3))
+                m_ClickPerson.Add(m_Person_3);
         }
-        else if (target == m_Persion_4)
+        else if (target == m_Person_4)
         {
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018005", UITPTYPE.TALK, m_Persion_4.GetComponent<BoxCollider2D>(), "鳖孙， 你哪里来的？脸长的跟矿泉水瓶让人踹瘪了似的。", 0, 2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018005", UITPTYPE.TALK, m_Person_4.GetComponent<BoxCollider2D>(), "鳖孙， 你哪里来的？脸长的跟矿泉水瓶让人踹瘪了似的。", 0, 2);
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
-            if (!m_ClickPerson.Contains(m_Persion_4))
-                m_ClickPerson.Add(m_Persion_4);
+            if (!m_ClickPerson.Contains(m_Person_4))
+                m_ClickPerson.Add(m_Person_4);
         }
-        else if (target == m_Persion_5)
+        else if (target == m_Person_5)
         {
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018006", UITPTYPE.TALK, m_Persion_5.GetComponent<BoxCollider2D>(), "你说你，爷爷我教你练刀，你练剑，你还上剑不练，练下贱！金剑不练，练银剑！", 0, 2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018006", UITPTYPE.TALK, m_Person_5.GetComponent<BoxCollider2D>(), "你说你，爷爷我教你练刀，你练剑，你还上剑不练，练下贱！金剑不练，练银剑！", 0, 2);
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
-            if (!m_ClickPerson.Contains(m_Persion_5))
-                m_ClickPerson.Add(m_Persion_5);
+            if (!m_ClickPerson.Contains(m_Person_5))
+                m_ClickPerson.Add(m_Person_5);
         }
-        else if (target == m_Persion_6)
+        else if (target == m_Person_6)
         {
-            var _tempSound = m_PersionSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
+            var _tempSound = m_PersonSound == "sfx/Sound/L000018/喘气声" ? "sfx/Sound/L000018/愤怒音效" : "sfx/Sound/L000018/喘气声";
             SoundManager.instance.PlaySound(_tempSound, false);
-            m_PersionSound = _tempSound;
-            ToolTip.Instance.ShowToolTip("T018007", UITPTYPE.TALK, m_Persion_6.GetComponent<BoxCollider2D>(), "长得跟前列线似的,尿尿都分叉了,赶快去治治吧!! ",0,2);
+            m_PersonSound = _tempSound;
+            ToolTip.Instance.ShowToolTip("T018007", UITPTYPE.TALK, m_Person_6.GetComponent<BoxCollider2D>(), "长得跟前列线似的,尿尿都分叉了,赶快去治治吧!! ",0,2);
             m_TimeSpeed += 0.2f;
             SoundManager.instance.PlaySound("sfx/Sound/L000018/饭馆内的嘈杂声", false);
-            if (!m_ClickPerson.Contains(m_Persion_6))
-                m_ClickPerson.Add(m_Persion_6);
+            if (!m_ClickPerson.Contains(m_Person_6))
+                m_ClickPerson.Add(m_Person_6);
 
         }
         else if (target == m_XiaoEr)
@@ -245,7 +245,7 @@ public class L000018 : BaseLogic
     IEnumerator Fighting()
     {
         yield return null;
-        foreach (var item in m_PersionList)
+        foreach (var item in m_PersonList)
         {
             item.GetComponent<Animator>().Stop();
             // Every brawler slides to the first waypoint, where the dust cloud starts, and is
@@ -280,7 +280,7 @@ public class L000018 : BaseLogic
     IEnumerator FightLittle()
     {
         yield return null;
-        foreach (var item in m_PersionList)
+        foreach (var item in m_PersonList)
         {
             item.GetComponent<Animator>().Stop();
             if (m_ClickPerson.Contains(item))

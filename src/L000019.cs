@@ -22,9 +22,9 @@ public class L000019 : BaseLogic
 
 	public int QingNianDrinkNum;
 
-	public bool IsGetFeiPiao;
+	public bool IsGetFeiBiao;
 
-	public bool IsLaoRenGetFeiPiao;
+	public bool IsLaoRenGetFeiBiao;
 
 	private int GetCastByOnce;
 
@@ -333,7 +333,7 @@ public class L000019 : BaseLogic
 		// The young man leaves only if the old man still has not received the dart ten seconds
 		// after this call.
 		yield return new WaitForSeconds(10f);
-		if (!IsLaoRenGetFeiPiao)
+		if (!IsLaoRenGetFeiBiao)
 		{
 			m_StageA.QingNian.SetActive(false);
 			m_StageA.QingNianLeave.transform.DOLocalMoveX(10.8f, 2f).OnStart(delegate

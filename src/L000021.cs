@@ -122,7 +122,7 @@ public class L000021 : BaseLogic
 	/// <summary>
 	/// 女孩：女孩摸你脸是在么嘛，扫兴。
 	/// </summary>
-	public void NeveTouchGirl()
+	public void NeverTouchGirl()
 	{
 		SoundManager.instance.PlaySound ("sfx/Sound/L000021/耳光", false);
 		LevelFinish (false,"乘人之危，并非侠士所为！",1f);

@@ -42,7 +42,7 @@ public class L000022 : BaseLogic {
     
     int m_ChoseNum = 0;
 
-    bool m_IsOnClickChoiseBtn = false;
+    bool m_IsOnClickChoiceBtn = false;
 
     void Start() {
         Init();
@@ -84,7 +84,7 @@ public class L000022 : BaseLogic {
         #region 创建选择分果
         choiceBar = GameManager.instance.Instantiate(Resources.Load<GameObject>("UI/Level/MainUI/ChoiceBar"), m_mainUI.transform, true).GetComponent<ChoiceBar>();
         choiceBar.transform.localPosition = new Vector3(0, -(DisplayManager.cy - skillBar.sizeHeight * 0.5f - (float)m_mainUI.bottomBar.GetComponent<RectTransform>().sizeDelta.y), 0);
-        choiceBar.onClickHandler = OnChoiceChoice;
+        choiceBar.onClickHandler = OnChoiceClick;
         choiceBar.onEnterHandler = OnChoiceEnter;
         choiceBar.onExitHandler = OnChoiceExit;
         choiceBar.gameObject.SetActive(false);
@@ -143,13 +143,13 @@ public class L000022 : BaseLogic {
             StartCoroutine(PlayFight(ps, ms));
         }
     }
-    void OnChoiceChoice(GameObject go) {
+    void OnChoiceClick(GameObject go) {
         // Clearing this on any click stops the begging loop in WhichPlayerChoice.
         m_IsQiuRao = false;
-        // m_IsOnClickChoiseBtn allows only the first choice to run, so neither ending can start
+        // m_IsOnClickChoiceBtn allows only the first choice to run, so neither ending can start
         // twice.
-        if (go.name == "JiBi" && !m_IsOnClickChoiseBtn) {
-            m_IsOnClickChoiseBtn = true;
+        if (go.name == "JiBi" && !m_IsOnClickChoiceBtn) {
+            m_IsOnClickChoiceBtn = true;
             SoundManager.instance.PlaySound("sfx/Sound/L000022/刀剑挥舞声");
             m_Player.transform.DOLocalMoveX(1.36f, 0.5f).OnComplete(() => {
                 SoundManager.instance.PlaySound("sfx/Sound/L000022/命中音效");
@@ -162,8 +162,8 @@ public class L000022 : BaseLogic {
             // window appears after 1.5s, while the 0.5s strike plays.
             LevelFinish(false, "由于开发者是一个善良的人，直接击毙，过于心狠手辣！", 1.5f);
         }
-        if (go.name == "FangGuo" && !m_IsOnClickChoiseBtn) {
-            m_IsOnClickChoiseBtn = true;
+        if (go.name == "FangGuo" && !m_IsOnClickChoiceBtn) {
+            m_IsOnClickChoiceBtn = true;
             // Sparing the villain always leads to the sneak attack. Its outcome depends only on
             // whether the mirror was dragged onto the player.
             StartCoroutine(TouXi());
@@ -336,14 +336,14 @@ public class L000022 : BaseLogic {
                 // This branch runs first while mSkill still holds its original id, so the rage
                 // call gets 4 or 5 rather than 3.
                 pSkill = 3;
-                StartCoroutine(MoTouNQChangge(false, mSkill));
+                StartCoroutine(MoTouNQChange(false, mSkill));
             }
             if (mSkill <= 2) {
                 mSkill = 3;
                 StartCoroutine(PlayerNQChange(false, pSkill));
             }
             if (pSkill > 3 && mSkill > 3) {
-                StartCoroutine(MoTouNQChangge(false, mSkill));
+                StartCoroutine(MoTouNQChange(false, mSkill));
                 StartCoroutine(PlayerNQChange(false, pSkill));
             }
         }
@@ -361,7 +361,7 @@ public class L000022 : BaseLogic {
         //玩家输
         if (pSkill - mSkill == -1 || pSkill - mSkill == 2) {
             StartCoroutine(PlayerLossHp(pSkill, mSkill));
-            StartCoroutine(MoTouNQChangge(true, mSkill));
+            StartCoroutine(MoTouNQChange(true, mSkill));
             Debug.Log("玩家出:" + IntToSkillZhName(pSkill) + ",魔头出：" + IntToSkillZhName(mSkill) + " ==== 玩家输");
         }
     }
@@ -437,7 +437,7 @@ public class L000022 : BaseLogic {
         m_BaiPiaoPiao.transform.FindChild("damowang").gameObject.SetActive(false);
         yield return new WaitForSeconds(0.2f);
         choiceBar.gameObject.SetActive(true);
-        // The begging frames swap every 2s until OnChoiceChoice clears m_IsQiuRao. The loop can
+        // The begging frames swap every 2s until OnChoiceClick clears m_IsQiuRao. The loop can
         // only end at a 2s boundary, so the last pose shown is qiurao_2.
         while (m_IsQiuRao) {
             m_Bpp_QiuRao.transform.FindChild("qiurao_1").gameObject.SetActive(true);
@@ -485,7 +485,7 @@ public class L000022 : BaseLogic {
     #endregion
 
     #region 修改怒气值魔头
-    IEnumerator MoTouNQChangge(bool use,int skillid = 0) {
+    IEnumerator MoTouNQChange(bool use,int skillid = 0) {
         // This works the same way as PlayerNQChange, but on the villain's rage bar.
         yield return new WaitForSeconds(0.2f);
         if (use) {

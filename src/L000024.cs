@@ -87,7 +87,7 @@ public class L000024 : BaseLogic
 
 
 
-    bool m_IsStartNeezingEvent=false;
+    bool m_IsStartSneezingEvent=false;
 
     bool m_IsPlayerGetJiu = false;
 
@@ -266,7 +266,7 @@ public class L000024 : BaseLogic
         {
 
             // The silence charm can only be picked up once the cold event has begun at 15 seconds.
-            if (m_IsStartNeezingEvent)
+            if (m_IsStartSneezingEvent)
 
             {
 
@@ -467,7 +467,7 @@ public class L000024 : BaseLogic
 
             // Once the cold event has started the master is credited with noticing; before that
             // the junior is blamed.
-            if (m_IsStartNeezingEvent)
+            if (m_IsStartSneezingEvent)
 
             {
 
@@ -737,11 +737,11 @@ public class L000024 : BaseLogic
 
             }
 
-            else if (m_curTime >= 15 && !m_IsStartNeezingEvent)
+            else if (m_curTime >= 15 && !m_IsStartSneezingEvent)
 
             {
 
-                m_IsStartNeezingEvent = true;
+                m_IsStartSneezingEvent = true;
 
                 StartCoroutine(PlayerColdEvent());
 

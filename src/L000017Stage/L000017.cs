@@ -211,10 +211,10 @@ public class L000017 : BaseLogic
     public void ShowJiaoYinTips(GameObject targetGo)
     {
         SoundManager.instance.PlaySound("sfx/Sound/L000017/使用玻璃",false);
-        StartCoroutine(DoShowJiaoYingTips(targetGo));
+        StartCoroutine(DoShowJiaoYinTips(targetGo));
     }
 
-    IEnumerator DoShowJiaoYingTips(GameObject targetGo)
+    IEnumerator DoShowJiaoYinTips(GameObject targetGo)
     {
         if (HeShangDataDict.ContainsKey(targetGo))
         {

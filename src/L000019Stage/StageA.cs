@@ -162,13 +162,13 @@ namespace L000019Stage
             else if (target == QingNian)
             {
                 // The dart is given once, after the young man has drunk at least DrunkNum times.
-                // IsGetFeiPiao blocks a second award.
-                if (l000019.QingNianDrinkNum >= l000019.DrunkNum && !l000019.IsGetFeiPiao)
+                // IsGetFeiBiao blocks a second award.
+                if (l000019.QingNianDrinkNum >= l000019.DrunkNum && !l000019.IsGetFeiBiao)
                 {
                     SoundManager.instance.PlaySound("sfx/Sound/L000019/获得与交出飞镖声效", false);
                     l000019.OnItemClickCallback(new ItemVO(l000019.levelData.allItemDic["B019006"]));//获得飞镖
 
-                    l000019.IsGetFeiPiao = true;
+                    l000019.IsGetFeiBiao = true;
                     l000019.NianQingRenLostFeiBiao();
                 }
                 else
@@ -272,10 +272,10 @@ namespace L000019Stage
                 {
                     SoundManager.instance.PlaySound("sfx/Sound/L000019/获得与交出飞镖声效", false);
                     isDone = true;
-                    // The animator flag and IsLaoRenGetFeiPiao are set before the result call, so
+                    // The animator flag and IsLaoRenGetFeiBiao are set before the result call, so
                     // GeiLaoRenFeiBiaoResult sees the updated state.
                     LaoRen.GetComponent<Animator>().SetBool("FeiBiao", true);
-                    l000019.IsLaoRenGetFeiPiao = true;
+                    l000019.IsLaoRenGetFeiBiao = true;
                     l000019.GeiLaoRenFeiBiaoResult(true);
                 }
             }

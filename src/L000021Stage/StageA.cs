@@ -49,9 +49,9 @@ namespace L000021Stage
 
         public GameObject Export;
 
-        public GameObject ZhiZHuA;
+        public GameObject ZhiZhuA;
 
-        public GameObject ZhiZHuB;
+        public GameObject ZhiZhuB;
 
 
 
@@ -81,8 +81,8 @@ namespace L000021Stage
             // when clicked.
             Water = l000021.CreateTriggerObject("StageA" + "/branchwater", true, new ItemVO(l000021.levelData.allItemDic["B021002"], 1));
             Export = l000021.CreateTriggerObject("StageA" + "/Export", true, null);
-            ZhiZHuA = l000021.CreateTriggerObject("StageA" + "/zhizhu_1", true, null);
-            ZhiZHuB = l000021.CreateTriggerObject("StageA" + "/zhizhu_2", true, null);
+            ZhiZhuA = l000021.CreateTriggerObject("StageA" + "/zhizhu_1", true, null);
+            ZhiZhuB = l000021.CreateTriggerObject("StageA" + "/zhizhu_2", true, null);
 
         }
 
@@ -94,7 +94,7 @@ namespace L000021Stage
         {
             if (target == NvXia)
             {
-                l000021.NeveTouchGirl();
+                l000021.NeverTouchGirl();
             }
             else if (target == Player)
             {
@@ -121,7 +121,7 @@ namespace L000021Stage
                     l000021.curStageName = "StageB";
                 });
             }
-            else if (target == ZhiZHuA || target == ZhiZHuB)
+            else if (target == ZhiZhuA || target == ZhiZhuB)
             {
                 ToolTip.Instance.ShowToolTip("T021002", UITPTYPE.THINK, target, "充满剧毒的蜘蛛，不知道被咬之后能否成为蜘蛛侠。", 0, 1);
             }

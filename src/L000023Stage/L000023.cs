@@ -21,7 +21,7 @@ public class L000023 : BaseLogic
     // 获取树枝数量
     public int GetShuZhiNum = 0;
     // 放入树枝数量
-    public int PutSHuZhiNum = 0;
+    public int PutShuZhiNum = 0;
     // 触碰树枝
     public int TouchShuZhiNum = 0;
     private AudioSource FengSheng;
@@ -262,7 +262,7 @@ public class L000023 : BaseLogic
     ///</summary>
     public void HideShuZhiQuYu()
     {
-        if (PutSHuZhiNum == 3)
+        if (PutShuZhiNum == 3)
         {
             foreach (Transform item in m_StageB.QuYu.transform)
             {
@@ -367,7 +367,7 @@ public class L000023 : BaseLogic
         JumpPlayer.GetComponent<L000023Player>().TargetPos = new Vector3(1, -7, -2);
         JumpPlayer.GetComponent<L000023Player>().Pos = new Vector3(1, 8, -2);
         JumpPlayer.GetComponent<L000023Player>().onJumpManEvent += IsTouch;
-        JumpPlayer.GetComponent<L000023Player>().onJumpManFinishEvetn += JumpFinish;
+        JumpPlayer.GetComponent<L000023Player>().onJumpManFinishEvent += JumpFinish;
 
         // The hero starts at local (1, 8) and cannot fall for 10 s, which leaves time to collect
         // and place the branches. At Speed 10 the fall down to y = -7 takes about 1.5 s.
@@ -599,7 +599,7 @@ namespace L000023Stage
                     if (dragTarget.GetComponent<UIDragItem>().itemVO.itemId == "B023002")
                     {
                         isCorrect = true;
-                        l000023.PutSHuZhiNum += 1;
+                        l000023.PutShuZhiNum += 1;
 
                         float tempX = tempHitArea.transform.position.x;
                         float tempY = tempHitArea.transform.position.y;
@@ -627,7 +627,7 @@ namespace L000023Stage
                     {
 
                         isCorrect = true;
-                        l000023.PutSHuZhiNum += 1;
+                        l000023.PutShuZhiNum += 1;
                         float tempX = tempHitArea.transform.position.x;
                         float tempY = tempHitArea.transform.position.y;
                         ShuZhi_1.transform.position = new Vector3(tempX, tempY, -6f);
@@ -645,7 +645,7 @@ namespace L000023Stage
                     {
 
                         isCorrect = true;
-                        l000023.PutSHuZhiNum += 1;
+                        l000023.PutShuZhiNum += 1;
                         float tempX = tempHitArea.transform.position.x;
                         float tempY = tempHitArea.transform.position.y;
                         ShuZhi_3.transform.position = new Vector3(tempX, tempY, -6f);
@@ -658,7 +658,7 @@ namespace L000023Stage
                         }
                         ShuZhi_3.SetActive(true);
                     }
-                    // Checks after every accepted drop; the areas only fade out once PutSHuZhiNum
+                    // Checks after every accepted drop; the areas only fade out once PutShuZhiNum
                     // reaches exactly 3.
                     l000023.HideShuZhiQuYu();
                     break;
@@ -678,8 +678,8 @@ namespace LevelLogic
         private bool m_isTouchToStop;
         private bool m_canJump;
 
-        public JumpManDelegte onJumpManEvent;
-        public JumpManFinishDelegte onJumpManFinishEvetn;
+        public JumpManDelegate onJumpManEvent;
+        public JumpManFinishDelegate onJumpManFinishEvent;
 
         public bool CanJump
         {
@@ -729,7 +729,7 @@ namespace LevelLogic
                     // Fires on every frame once the hero is at or below the target height, not
                     // once; JumpFinish guards its sounds and flag with isJumpFinish, so the repeat
                     // calls are harmless.
-                    onJumpManFinishEvetn();
+                    onJumpManFinishEvent();
 
                 }
             }
@@ -748,12 +748,12 @@ namespace LevelLogic
         /// <summary>
         /// 通知
         /// </summary>
-        public delegate void JumpManFinishDelegte();
+        public delegate void JumpManFinishDelegate();
         /// <summary>
         /// 通知
         /// </summary>
         /// <param name="go"></param>
         /// <returns></returns>
-        public delegate bool JumpManDelegte(GameObject go);
+        public delegate bool JumpManDelegate(GameObject go);
     }
 }

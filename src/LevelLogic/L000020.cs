@@ -308,14 +308,14 @@ public class L000020 : BaseLogic {
 		if (pSkill > 2 || mSkill > 2) {
 			if (pSkill <= 2) {
 				pSkill = 3;
-				StartCoroutine(MoTouNQChangge (false, mSkill));
+				StartCoroutine(MoTouNQChange (false, mSkill));
 			}
 			if (mSkill <= 2) {
 				mSkill = 3;
 				StartCoroutine(PlayerNQChange (false, pSkill));
 			}
 			if (pSkill > 3 && mSkill > 3) {
-				StartCoroutine(MoTouNQChangge (false, mSkill));
+				StartCoroutine(MoTouNQChange (false, mSkill));
 				StartCoroutine(PlayerNQChange (false, pSkill));
 			}
 		}
@@ -335,7 +335,7 @@ public class L000020 : BaseLogic {
 		if (pSkill - mSkill == -1 || pSkill - mSkill == 2) {
 			isWin = 3;
 
-			StartCoroutine (MoTouNQChangge (true, mSkill));
+			StartCoroutine (MoTouNQChange (true, mSkill));
 
 			Debug.Log ("玩家出:" + IntToSkillZhName (pSkill) + ",魔头出：" + IntToSkillZhName (mSkill) + " ==== 玩家输");
 		}
@@ -479,7 +479,7 @@ public class L000020 : BaseLogic {
 		vsBar.UpdateLBarNqView ();
 	}
 
-	IEnumerator MoTouNQChangge(bool use,int skillid=0)
+	IEnumerator MoTouNQChange(bool use,int skillid=0)
 	{
 		yield return new WaitForSeconds (0.2f);
 		if (use) {
@@ -627,8 +627,8 @@ namespace LevelLogic{
 		public float VerticalSpeed;
 		private float time = 0;
 
-		public delegate void StoneFlyDelete(GameObject other);
-		public StoneFlyDelete onStoneFlyEvent;
+		public delegate void StoneFlyDelegate(GameObject other);
+		public StoneFlyDelegate onStoneFlyEvent;
 
 		// Use this for initialization
 		private void Start () 

@@ -22,9 +22,9 @@ namespace LevelLogic
 
 
 
-        public delegate void JiuFlyTriggerDelegte(GameObject other,GameObject self);
+        public delegate void JiuFlyTriggerDelegate(GameObject other,GameObject self);
 
-        public JiuFlyTriggerDelegte onJiuFlyTriggerEvent;
+        public JiuFlyTriggerDelegate onJiuFlyTriggerEvent;
 
 
 
