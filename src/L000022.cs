@@ -83,7 +83,7 @@ public class L000022 : BaseLogic {
         #endregion
         #region 创建选择分果
         choiceBar = GameManager.instance.Instantiate(Resources.Load<GameObject>("UI/Level/MainUI/ChoiceBar"), m_mainUI.transform, true).GetComponent<ChoiceBar>();
-        choiceBar.transform.localPosition = new Vector3(0, -(DisplayManager.cy - skillBar.sizeHeight * 0.5f - (float)m_mainUI.bottomBar.GetComponent<RectTransform>().sizeDelta.y), 0);
+        choiceBar.transform.localPosition = new Vector3(0, -(DisplayManager.cy - skillBar.sizeHeight * 0.5f - m_mainUI.bottomBar.GetComponent<RectTransform>().sizeDelta.y), 0);
         choiceBar.onClickHandler = OnChoiceClick;
         choiceBar.onEnterHandler = OnChoiceEnter;
         choiceBar.onExitHandler = OnChoiceExit;
@@ -316,7 +316,7 @@ public class L000022 : BaseLogic {
         });
         // Only the villain's tween clears m_IsFighting. Both tweens last 0.4s + 0.4s, so the
         // player has also returned by then.
-        Tween piaopiaoTween = m_BaiPiaoPiao.transform.DOLocalMoveX(2, 0.4f).OnComplete(() => {
+        m_BaiPiaoPiao.transform.DOLocalMoveX(2, 0.4f).OnComplete(() => {
             m_BaiPiaoPiao.transform.DOLocalMoveX(oldMtPosX, 0.4f);
             m_BaiPiaoPiao.transform.FindChild("dmw_" + mSkillName).gameObject.SetActive(false);
             m_BaiPiaoPiao.transform.FindChild("damowang").gameObject.SetActive(true);
@@ -537,26 +537,26 @@ public class L000022 : BaseLogic {
     #endregion
 
     #region 数字转技能中文描述
-    string IntToSkillZhName(int str) {
-        string id = string.Empty;
-        switch (str) {
+    string IntToSkillZhName(int skillid) {
+        string skillName = string.Empty;
+        switch (skillid) {
             case 0:
-                id = "刺剑";
+                skillName = "刺剑";
                 break;
             case 1:
-                id = "劈剑";
+                skillName = "劈剑";
                 break;
             case 2:
-                id = "撩剑";
+                skillName = "撩剑";
                 break;
             case 4:
-                id = "必杀";
+                skillName = "必杀";
                 break;
             case 5:
-                id = "格挡";
+                skillName = "格挡";
                 break;
         }
-        return id;
+        return skillName;
     }
     #endregion
 
@@ -565,26 +565,26 @@ public class L000022 : BaseLogic {
     /// Id 3 exists only inside ComparisonSkill and has no name here. PlayFight always receives the
     /// unmodified ids 0, 1, 2, 4 or 5.
     /// </summary>
-    string IntToSkillName(int str) {
-        string id = string.Empty;
-        switch (str) {
+    string IntToSkillName(int skillid) {
+        string skillName = string.Empty;
+        switch (skillid) {
             case 0:
-                id = "cijian";
+                skillName = "cijian";
                 break;
             case 1:
-                id = "pijian";
+                skillName = "pijian";
                 break;
             case 2:
-                id = "liaojian";
+                skillName = "liaojian";
                 break;
             case 4:
-                id = "bisha";
+                skillName = "bisha";
                 break;
             case 5:
-                id = "gedang";
+                skillName = "gedang";
                 break;
         }
-        return id;
+        return skillName;
     }
     #endregion
 

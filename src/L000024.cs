@@ -329,9 +329,7 @@ public class L000024 : BaseLogic
 
         {
 
-            bool stoptalk = true;
-
-            return m_StopTalk == stoptalk;
+            return m_StopTalk;
 
         });
 
@@ -747,7 +745,7 @@ public class L000024 : BaseLogic
 
             }
 
-            else if (m_curTime >= 30 && !m_IsStartThrowEvent)
+            else if (m_curTime >= m_totalTime && !m_IsStartThrowEvent)
 
             {
 

@@ -97,7 +97,6 @@ namespace L000019Stage
                 }
                 else if (l000019.PlayerWork == 1 && l000019.IsStartToWork)
                 {
-                    AnimatorStateInfo stateInfo = Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
                     // isGetCai limits the hand-over to once. The item key is "B01900" plus
                     // CaiIndex, so CaiIndex must be a single digit matching an entry in
                     // allItemDic, or the lookup throws.

@@ -280,10 +280,8 @@ public class L000023 : BaseLogic
 
     public GameObject InsertShuZhi(Vector3 v, GameObject targetShuZhi)
     {
-        float tempX = v.x;
-        float tempY = v.y;
         // z = -5 puts the object in front of the stage; only x and y are taken from v.
-        targetShuZhi.transform.position = new Vector3(tempX, tempY, -5f);
+        targetShuZhi.transform.position = new Vector3(v.x, v.y, -5f);
 
         return targetShuZhi;
     }

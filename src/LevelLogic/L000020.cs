@@ -96,8 +96,8 @@ public class L000020 : BaseLogic {
 		int moTouSkillid = MoTouRandomSkill ();
 
 		if (m_isPlayerLose == false) {
-			int isWin = ComparisonSkill (pSkill, moTouSkillid);
-			StartCoroutine (PlayFight (pSkill, moTouSkillid, isWin));
+			int whowin = ComparisonSkill (pSkill, moTouSkillid);
+			StartCoroutine (PlayFight (pSkill, moTouSkillid, whowin));
 		}
 	}
 
@@ -197,27 +197,24 @@ public class L000020 : BaseLogic {
 	/// </summary>
 	int MoTouRandomSkill()
 	{
-		List<string> temp;
 		// The list is rebuilt on every call, so the Contains/Remove branches below never find
 		// anything to remove.
 		List<string> arrSkill = new List<string> (){"cijian","pijian","liaojian"};
-		temp = arrSkill;
 
 		if (vsBar.RNqData.nq >= 1) {
-			temp.Add ("gedang");
-		} else if (vsBar.RNqData.nq < 1 && temp.Contains ("gedang")) {
-			temp.Remove ("gedang");
+			arrSkill.Add ("gedang");
+		} else if (vsBar.RNqData.nq < 1 && arrSkill.Contains ("gedang")) {
+			arrSkill.Remove ("gedang");
 		}
 
 		if (vsBar.RNqData.nq >= 3) {
-			temp.Add ("bisha");
-		} else if (vsBar.RNqData.nq < 3 && temp.Contains ("bisha")) {
-			temp.Remove ("bisha");
+			arrSkill.Add ("bisha");
+		} else if (vsBar.RNqData.nq < 3 && arrSkill.Contains ("bisha")) {
+			arrSkill.Remove ("bisha");
 		}
 
-		string miaoxu_name = temp [Random.Range (0, temp.Count)];
-		int miaoxu_skill = SkillNameToInt (miaoxu_name);
-		return miaoxu_skill;
+		string skillName = arrSkill [Random.Range (0, arrSkill.Count)];
+		return SkillNameToInt (skillName);
 	}
 
 	/// <summary>
@@ -300,7 +297,7 @@ public class L000020 : BaseLogic {
 	/// </summary>
 	int ComparisonSkill(int pSkill,int mSkill)
 	{
-		int isWin = 0;
+		int whowin = 0;
 		// When only one side uses a special, the normal move is recast as 3 and the special side
 		// pays its rage cost. Examples: finisher 4 vs normal 3 is a difference of 1, so the
 		// finisher wins. Block 5 vs normal 3 is a difference of 2, so the blocking side loses the
@@ -321,25 +318,25 @@ public class L000020 : BaseLogic {
 		}
 			
 		if (pSkill - mSkill == 0) {
-			isWin = 1;
+			whowin = 1;
 			Debug.Log ("玩家出:" + IntToSkillZhName (pSkill) + ",魔头出：" + IntToSkillZhName (mSkill) + " ==== 平局");
 		}
 		// The exchange winner gains 1 rage, applied 0.2s later by the coroutine.
 		if (pSkill - mSkill == 1 || pSkill - mSkill == -2) {
-			isWin = 2;
+			whowin = 2;
 
 			StartCoroutine(PlayerNQChange (true, pSkill));
 
 			Debug.Log ("玩家出:" + IntToSkillZhName (pSkill) + ",魔头出：" + IntToSkillZhName (mSkill) + " ==== 玩家赢");
 		}
 		if (pSkill - mSkill == -1 || pSkill - mSkill == 2) {
-			isWin = 3;
+			whowin = 3;
 
 			StartCoroutine (MoTouNQChange (true, mSkill));
 
 			Debug.Log ("玩家出:" + IntToSkillZhName (pSkill) + ",魔头出：" + IntToSkillZhName (mSkill) + " ==== 玩家输");
 		}
-		return isWin;
+		return whowin;
 	}
 
 	/// <summary>
@@ -531,10 +528,10 @@ public class L000020 : BaseLogic {
 		return skillid;
 	}
 
-	string IntToSkillZhName(int str)
+	string IntToSkillZhName(int skillid)
 	{
 		string skillName = string.Empty;
-		switch (str) {
+		switch (skillid) {
 		case 0:
 			skillName = "刺剑";
 			break;
@@ -557,10 +554,10 @@ public class L000020 : BaseLogic {
 		return skillName;
 	}
 
-	string IntToSkillName(int str)
+	string IntToSkillName(int skillid)
 	{
 		string skillName = string.Empty;
-		switch (str) {
+		switch (skillid) {
 		case 0:
 			skillName = "cijian";
 			break;
@@ -640,8 +637,7 @@ namespace LevelLogic{
 			float distance = Vector3.Distance (this.transform.position, Target.transform.position);
 			float stoneFlyTime = distance / Speed;
 
-			float flyTime1,flyTime2;
-			flyTime1 = flyTime2 = stoneFlyTime * 0.5f;
+			float flyTime1 = stoneFlyTime * 0.5f;
 
 			VerticalSpeed = G * flyTime1;
 		}
