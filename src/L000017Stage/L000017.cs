@@ -136,8 +136,8 @@ public class L000017 : BaseLogic
 
     public void SetHeShangData()
     {
-        // Arguments as read back elsewhere, in order: footprint index (xy_N), robe colour, pendant
-        // flag, IsBad (thief) flag, shadow index (heiying_N). Monks 1, 2 and 7 are flagged bad.
+        // Arguments as read back elsewhere, in order: footprint index (xy_N), robe colour, IsBad
+        // (thief) flag, pendant flag, shadow index (heiying_N). Monk 5 is flagged bad.
         // 74/255 ≈ 0.29 and 146/255 ≈ 0.57 give the blue robe; the others are white.
         HeShangData HeShao_1 = new HeShangData(2, new Color(0, 74f / 255f, 146f / 255f, 1), false, true, 1);
         HeShangDataDict.Add(m_StageB.HeShao_1, HeShao_1);

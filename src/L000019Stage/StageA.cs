@@ -209,9 +209,9 @@ namespace L000019Stage
                     if (dragTarget.GetComponent<UIDragItem>().itemVO.itemId == "B019004")
                     {
                         SoundManager.instance.PlaySound("sfx/Sound/L000019/付钱与收钱音效", false);
-                        // Each coin dropped counts as one payment. With JiuPrice 3, the first two
-                        // drops report 2 and then 1 coins still owed, and the third gives the wine
-                        // and resets the count to 0.
+                        // Each coin dropped counts as one payment. With JiuPrice 2, the first drop
+                        // reports 1 coin still owed, and the second gives the wine and resets the
+                        // count to 0.
                         l000019.HasBeenPaidCastNum++;
                         if (l000019.HasBeenPaidCastNum == l000019.JiuPrice)
                         {
